@@ -1,0 +1,6 @@
+using UnityEngine;
+using FluffyUnderware.Curvy;
+
+public class TrafficCrossGroup : TrafficNavigationSpecialAreaRange
+{
+}
