@@ -79,7 +79,7 @@ public class BodyManager : MonoBehaviour
         XModeManager.instance.ToggleParkArea(false);
         XModeManager.instance.ChangeLoaderPoint();
         XModeManager.instance.loadFactoryPoint.chooseBody = this;
-        XModeManager.instance.carState = CarState.HaveLoader;
+        XModeManager.instance.carState = CarState.HasLoader;
         // The first camera slot is overwritten and selected, so the view after coupling is always
         // Camera3.
         CarParkGameRule.single.cameraList[0] = "Camera3";

@@ -23,7 +23,7 @@ public class ControlMiniMap : MonoBehaviour
             // The factory the current trailer was loaded from stays hidden while the truck carries
             // it.
             if (parentFactoryPoint == XModeManager.instance.loadFactoryPoint &&
-                XModeManager.instance.carState == CarState.HaveLoader)
+                XModeManager.instance.carState == CarState.HasLoader)
             {
                 parentFactoryPoint.MiniPoint.enabled = false;
             }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnlockTypePanel = WidgetConflictTopBar;
 
 /// <summary>
 /// A single lamp that shows one set of objects when on and the other set when off.

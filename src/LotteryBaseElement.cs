@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameDataEditor;
 using UnityEngine.UI;
+using UnlockTypePanel = WidgetConflictTopBar;
 /// <summary>
 /// Tile for one lottery reward: shows the reward's icon and text, a select highlight, and available
 /// or unavailable flags.
