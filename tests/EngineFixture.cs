@@ -1,3 +1,4 @@
+using DarkTonic.MasterAudio;
 using UnityEngine;
 using Xunit;
 
@@ -6,12 +7,22 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Every test starts from an empty engine: no objects, no saved data, time at zero.</summary>
+    /// <summary>Every test starts from an empty engine (no objects, no saved data, time at zero) and clean stand-in records.</summary>
     public abstract class EngineTest
     {
         protected EngineTest()
         {
             EngineHost.Reset();
+            Debug.quiet = true;
+            SDKManager.ResetTestState();
+            MasterAudio.PlayedSounds.Clear();
+            AnalyticsEvent.Logged.Clear();
+        }
+
+        /// <summary>The engine catches what a game callback throws, as Unity does; a test wants none.</summary>
+        protected static void AssertNoErrors()
+        {
+            Assert.Empty(EngineHost.Errors);
         }
 
         protected static T Make<T>(string name = null, Transform parent = null) where T : Component
