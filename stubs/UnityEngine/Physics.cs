@@ -89,6 +89,29 @@ namespace UnityEngine
     public class Joint : Component
     {
         public Rigidbody connectedBody;
+        Rigidbody linked;
+        Vector3 offset;
+        Quaternion turn;
+
+        // A free body keeps the pose it had in the connected body's frame when it was linked.
+        internal void Follow()
+        {
+            if (connectedBody != linked)
+            {
+                linked = connectedBody;
+                if (linked != null)
+                {
+                    offset = linked.transform.InverseTransformPoint(transform.position);
+                    turn = Quaternion.Inverse(linked.transform.rotation) * transform.rotation;
+                }
+            }
+            Rigidbody own = GetComponent<Rigidbody>();
+            if (linked != null && own != null && !own.isKinematic)
+            {
+                transform.position = linked.transform.TransformPoint(offset);
+                transform.rotation = linked.transform.rotation * turn;
+            }
+        }
     }
 
     public class CharacterJoint : Joint
@@ -220,6 +243,10 @@ namespace UnityEngine
                 {
                     rb.transform.position += rb.velocity * Time.deltaTime;
                 }
+            }
+            foreach (Joint joint in Object.FindObjectsOfType<Joint>())
+            {
+                joint.Follow();
             }
             List<Collider> cols = Colliders();
             Dictionary<long, KeyValuePair<Collider, Collider>> now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
