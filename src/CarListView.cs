@@ -16,6 +16,7 @@ public class CarListView : milaTor.Widget.Widget
     {
         // Buttons are built before maxPage is read, so the drag page count matches the button
         // count, one page per car.
+        cars = FindObjectOfType<Garage>().cars;
         CreatCarView();
         garage = FindObjectOfType<Garage>();
         carButtonDrag.maxPage = cars.Count;
