@@ -216,7 +216,7 @@ public class LotteryAxisMoveControl : LotteryBaseControl {
             {
                 if ((nowPosition - minPosition) < -maxOffset)
                 {
-                    AdjustPosition(element, minOffset * (int)((nowPosition - minPosition) / maxOffset));
+                    AdjustPosition(element, -minOffset * (int)((nowPosition - minPosition) / maxOffset));
                     nowPosition = GetPosition(element.position);
                 }
                 if (nowPosition + maxOffset <= maxPosition)

@@ -57,10 +57,9 @@ public class LotteryWheelControl : LotteryBaseControl
 
 	public override int GetCurrentPointElementIndex()
 	{
-        // localEulerAngles.z lies in 0..360, so the rounded result can equal Count and is not
-        // wrapped here.
+        // localEulerAngles.z lies in 0..360, so the rounded result can equal Count: it wraps to 0.
         var preValue = rotationRoot.localEulerAngles.z - selectorRotationOffset;
         int result = Mathf.RoundToInt(preValue / elementAngleValue);
-        return result;
+        return result % items.Count;
 	}
 }
