@@ -47,9 +47,9 @@ public class FreeModeRandomPoint : MonoBehaviour
     public void removePoint(GameObject obj)
     {
         Debug.Log("remove");
-        // The batch refill happens on the removal after changePointsNumber removals, and it runs
-        // before the current point goes back to the pool, so that point cannot be re-picked in the
-        // same batch.
+        num++;
+        // The batch refill happens on every changePointsNumber-th removal, and it runs before the
+        // current point goes back to the pool, so that point cannot be re-picked in the same batch.
         if (num >= changePointsNumber)
         {
             reverseRandomPoint();
@@ -58,6 +58,5 @@ public class FreeModeRandomPoint : MonoBehaviour
         points.Add(obj);
         usingPoins.Remove(obj);
         obj.SetActive(false);
-        num++;
     }
 }
