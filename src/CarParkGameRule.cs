@@ -32,11 +32,6 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public int checkPointReward = 100;
 
-    /// <summary>
-    /// Set once the run has ended, passed or failed, so it ends only once.
-    /// </summary>
-    public bool isOver;
-
     public UnityEvent changeAction = new UnityEvent();
     public UnityEvent noWatchAction = new UnityEvent();
     public UnityEvent unloadTraillerAction = new UnityEvent();
@@ -90,55 +85,26 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public void CarDead()
     {
-        if (isOver)
-        {
-            return;
-        }
-        isOver = true;
         userCar.canControl = false;
         uiCtrl.ShowFail();
     }
 
     /// <summary>
-    /// "MissionComplete": the current level is passed. Its best stars are kept, the next level row
-    /// is unlocked and the success screen shows.
+    /// "MissionComplete": the current level is passed with its three stars (the stars LevelIcon
+    /// shows), the next level row is unlocked and the success screen shows.
     /// </summary>
     void MissionComplete()
     {
-        if (isOver)
-        {
-            return;
-        }
-        isOver = true;
         userCar.canControl = false;
-        int stars = GetStars();
+        int stars = 3;
         int level = Main.Sington().GetUserData().nowlevel;
-        GDELevelDataData levelData = Main.Sington().GetNowLevelData(level);
-        if (levelData.nowStars < stars)
-        {
-            levelData.nowStars = stars;
-        }
+        Main.Sington().GetNowLevelData(level).nowStars = stars;
         GDELevelDataData nextLevelData = Main.Sington().GetNowLevelData(level + 1);
         if (nextLevelData != null)
         {
             nextLevelData.isunlcok = true;
         }
         uiCtrl.ShowSuccess(stars);
-    }
-
-    /// <summary>
-    /// Three stars, or with goods in the bus one star for each third of them kept (at least one),
-    /// e.g. 5 of 6 goods give 3 stars and 2 of 6 give 1.
-    /// </summary>
-    int GetStars()
-    {
-        GoodTriger goodTriger = FindObjectOfType<GoodTriger>();
-        if (goodTriger == null || goodTriger.goods.Length == 0)
-        {
-            return 3;
-        }
-        int stars = Mathf.CeilToInt(3f * goodTriger.totleGoods / goodTriger.goods.Length);
-        return Mathf.Clamp(stars, 1, 3);
     }
 
     /// <summary>

@@ -3,12 +3,11 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A full-screen black fade. DoFade waits delay seconds, darkens over time seconds, then sends
-/// message to target by name (as SendMessage) and clears again over time seconds.
+/// message to target by name (as SendMessage) and clears again over time seconds. Each call has its
+/// own fade, so every caller gets its message.
 /// </summary>
 public class FadeEffect : MonoBehaviour
 {
-    static FadeEffect single;
-
     public Image image;
     public float alpha;
     float fadeTime;
@@ -21,20 +20,17 @@ public class FadeEffect : MonoBehaviour
 
     public static void DoFade(float time, GameObject target, string message, float delay)
     {
-        if (single == null)
-        {
-            GameObject obj = new GameObject();
-            obj.name = "FadeEffect";
-            single = obj.AddComponent<FadeEffect>();
-            single.image = obj.AddComponent<Image>();
-        }
-        single.fadeTime = time;
-        single.target = target;
-        single.message = message;
-        single.delay = delay;
-        single.timer = 0;
-        single.messageSent = false;
-        single.fading = true;
+        GameObject obj = new GameObject();
+        obj.name = "FadeEffect";
+        FadeEffect fade = obj.AddComponent<FadeEffect>();
+        fade.image = obj.AddComponent<Image>();
+        fade.fadeTime = time;
+        fade.target = target;
+        fade.message = message;
+        fade.delay = delay;
+        fade.timer = 0;
+        fade.messageSent = false;
+        fade.fading = true;
     }
 
     void Update()
@@ -64,6 +60,7 @@ public class FadeEffect : MonoBehaviour
             if (t >= 2 * fadeTime)
             {
                 fading = false;
+                Destroy(gameObject);
             }
         }
         image.color = new Color(0, 0, 0, alpha);
