@@ -20,20 +20,20 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
         public List<Button> zoomInButtons = new List<Button>();
         public List<Button> zoomOutButtons = new List<Button>();
         /// <summary>
-        /// Enables or disables the zoom buttons for the given scale. The 0.01 margin means a scale
-        /// clamped exactly to the range end keeps its button enabled; for example, at range (0.2,
-        /// 2) and scale 2, zoom in still stays on.
+        /// Enables or disables the zoom buttons for the given scale. The 0.01 margin lets a scale
+        /// stepped to within rounding of a range end grey its button; for example, at range (0.2,
+        /// 2) and scale 2, zoom in turns off.
         /// </summary>
         public void FreshButtonState(float scale)
         {
 
-            bool isMaxScale = scale >= scaleZoomRange.y + 0.01f;
+            bool isMaxScale = scale >= scaleZoomRange.y - 0.01f;
             for (int i = 0; i < zoomInButtons.Count; i++)
             {
                 zoomInButtons[i].interactable = !isMaxScale;
             }
 
-            bool isMinScale = scale <= scaleZoomRange.x - 0.01f;
+            bool isMinScale = scale <= scaleZoomRange.x + 0.01f;
             for (int i = 0; i < zoomOutButtons.Count; i++)
             {
                 zoomOutButtons[i].interactable = !isMinScale;
@@ -207,6 +207,8 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
         // Hides the toggle-related objects by zeroing their scale rather than deactivating them,
         // so they stay active.
         ToggleScale(toggleableFlags, toggleable);
+        // Points enabled before this map took single add themselves to it now.
+        NotificationCenter.DefaultCenter.PostNotification(this, "AddToAnotherMap");
     }
     [ContextMenu("FreshRange")]
     public void FreshRange()
