@@ -27,11 +27,6 @@ namespace FluffyUnderware.Curvy
             }
         }
 
-        public int ControlPointCount
-        {
-            get { return ControlPoints.Count; }
-        }
-
         public CurvySplineSegment FirstVisibleControlPoint
         {
             get
@@ -58,19 +53,14 @@ namespace FluffyUnderware.Curvy
             get { return transform.parent != null ? transform.parent.GetComponent<CurvySpline>() : null; }
         }
 
-        public int ControlPointIndex
-        {
-            get { return Spline != null ? Spline.ControlPoints.IndexOf(this) : -1; }
-        }
-
         public bool IsFirstControlPoint
         {
-            get { return ControlPointIndex == 0; }
+            get { return Spline != null && Spline.ControlPoints.IndexOf(this) == 0; }
         }
 
         public bool IsLastControlPoint
         {
-            get { return Spline != null && ControlPointIndex == Spline.ControlPointCount - 1; }
+            get { return Spline != null && Spline.ControlPoints.IndexOf(this) == Spline.ControlPoints.Count - 1; }
         }
 
         /// <summary>The next control point along the spline; null after the last one of an open spline.</summary>

@@ -25,16 +25,14 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
     public enum Ease
     {
         Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc,
-        InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce,
-        Flash, InFlash, OutFlash, InOutFlash, INTERNAL_Zero, INTERNAL_Custom
+        InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint
     }
 
     public static class DOTween
@@ -110,7 +108,6 @@ namespace DG.Tweening
         internal static float Evaluate(Ease ease, float t)
         {
             const float PI = MathF.PI;
-            const float s = 1.70158f;
             if (ease == Ease.Unset)
             {
                 ease = defaultEaseType;
@@ -131,13 +128,6 @@ namespace DG.Tweening
                 case Ease.InSine: return 1 - MathF.Cos(t * PI / 2);
                 case Ease.OutSine: return MathF.Sin(t * PI / 2);
                 case Ease.InOutSine: return -0.5f * (MathF.Cos(PI * t) - 1);
-                case Ease.InExpo: return t <= 0 ? 0 : MathF.Pow(2, 10 * (t - 1));
-                case Ease.OutExpo: return t >= 1 ? 1 : 1 - MathF.Pow(2, -10 * t);
-                case Ease.InCirc: return 1 - MathF.Sqrt(1 - t * t);
-                case Ease.OutCirc: return MathF.Sqrt(1 - (t - 1) * (t - 1));
-                case Ease.InBack: return t * t * ((s + 1) * t - s);
-                case Ease.OutBack: return (t - 1) * (t - 1) * ((s + 1) * (t - 1) + s) + 1;
-                case Ease.INTERNAL_Zero: return 1;
                 default: return t;
             }
         }

@@ -122,12 +122,12 @@ namespace DG.Tweening
             return VectorTo(target, () => target.eulerAngles, (v) => target.eulerAngles = v, end, duration, fixEnd);
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             return VectorTo(target, () => target.position, (v) => target.position = v, endValue, duration);
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
             return VectorTo(target, () => target.localPosition, (v) => target.localPosition = v, endValue, duration);
         }
@@ -152,11 +152,6 @@ namespace DG.Tweening
             return ColorTo(target, () => target.color, (c) => target.color = c, endValue, duration);
         }
 
-        public static Tweener DOColor(this Graphic target, Color endValue, float duration)
-        {
-            return ColorTo(target, () => target.color, (c) => target.color = c, endValue, duration);
-        }
-
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
             return Alpha(target, () => target.color, (c) => target.color = c, endValue, duration);
@@ -167,12 +162,12 @@ namespace DG.Tweening
             return Tweener.Make(target, () => target.alpha, (a) => target.alpha = a, endValue, duration, Lerp);
         }
 
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
             return Vector2To(target, () => target.anchoredPosition, (v) => target.anchoredPosition = v, endValue, duration);
         }
 
-        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
         {
             return Vector2To(target, () => target.sizeDelta, (v) => target.sizeDelta = v, endValue, duration);
         }

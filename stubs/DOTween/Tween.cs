@@ -1,5 +1,5 @@
 // Stand-in for DOTween's Tween, Tweener and Sequence (DG.Tweening): a tween plays its position forward by
-// the time given each frame, with loops (Restart, Yoyo, Incremental), ease and callbacks.
+// the time given each frame, with loops (Restart, Yoyo), ease and callbacks.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -139,9 +139,7 @@ namespace DG.Tweening
             }
             int loop;
             float head = Head(out loop);
-            float t = duration > 0 ? EaseAt(head / duration) : 1;
-            // Incremental loops carry on from where the last loop ended: the unclamped lerp goes past 1.
-            apply(loopType == LoopType.Incremental ? loop + t : t);
+            apply(duration > 0 ? EaseAt(head / duration) : 1);
         }
     }
 

@@ -16,11 +16,8 @@ namespace EasyEditor
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
     public class CommentAttribute : Attribute
     {
-        public string comment;
-
         public CommentAttribute(string comment)
         {
-            this.comment = comment;
         }
     }
 
@@ -32,11 +29,8 @@ namespace EasyEditor
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
     public class EETooltipAttribute : Attribute
     {
-        public string tooltip;
-
         public EETooltipAttribute(string tooltip)
         {
-            this.tooltip = tooltip;
         }
     }
 }

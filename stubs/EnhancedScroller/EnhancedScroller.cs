@@ -16,8 +16,6 @@ namespace EnhancedUI.EnhancedScroller
         EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
     }
 
-    public delegate void ScrollerScrolledDelegate(EnhancedScroller scroller, Vector2 val, float scrollPosition);
-
     public class EnhancedScroller : MonoBehaviour, IEndDragHandler
     {
         public enum ScrollDirectionEnum { Vertical, Horizontal }
@@ -27,7 +25,6 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>Parent of the cell views; the scroller itself when not set.</summary>
         public Transform container;
 
-        public ScrollerScrolledDelegate scrollerScrolled;
         /// <summary>Raised when a drag ends, with the data index of the cell at the centre of the window.</summary>
         public Action<int> DragEndEvent;
 
@@ -67,12 +64,6 @@ namespace EnhancedUI.EnhancedScroller
                 {
                     scrollPosition = v;
                     ShowWindow();
-                    if (scrollerScrolled != null)
-                    {
-                        float size = ScrollSize;
-                        float normalized = size > 0 ? v / size : 0f;
-                        scrollerScrolled(this, new Vector2(normalized, 1f - normalized), v);
-                    }
                 }
             }
         }
@@ -106,11 +97,10 @@ namespace EnhancedUI.EnhancedScroller
         /// Scrolls so that the point cellOffset (0 start .. 1 end) of the cell sits at scrollerOffset
         /// (0 start .. 1 end) of the window; 0.5 and 0.5 centre the cell.
         /// </summary>
-        public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0f, float cellOffset = 0f, bool useSpacing = true)
+        public void JumpToDataIndex(int dataIndex, float scrollerOffset, float cellOffset)
         {
             float cellSize = Delegate.GetCellViewSize(this, dataIndex);
-            float start = CellStart(dataIndex) - (useSpacing ? 0f : spacing);
-            ScrollPosition = start + cellOffset * cellSize - scrollerOffset * ScrollRectSize;
+            ScrollPosition = CellStart(dataIndex) + cellOffset * cellSize - scrollerOffset * ScrollRectSize;
         }
 
         /// <summary>A recycled view made from the same prefab (same cellIdentifier), or a new clone.</summary>
@@ -152,7 +142,6 @@ namespace EnhancedUI.EnhancedScroller
             {
                 if (view != null)
                 {
-                    view.active = false;
                     view.gameObject.SetActive(false);
                     recycledCellViews.Add(view);
                 }
@@ -171,9 +160,6 @@ namespace EnhancedUI.EnhancedScroller
                 if (window <= 0f || (end > scrollPosition && start < scrollPosition + window))
                 {
                     EnhancedScrollerCellView view = Delegate.GetCellView(this, i, activeCellViews.Count);
-                    view.dataIndex = i;
-                    view.cellIndex = i;
-                    view.active = true;
                     view.transform.SetAsLastSibling();
                     activeCellViews.Add(view);
                 }
@@ -186,12 +172,6 @@ namespace EnhancedUI.EnhancedScroller
     {
         /// <summary>Views with the same identifier are recycled for one another.</summary>
         public string cellIdentifier;
-        [NonSerialized]
-        public int cellIndex;
-        [NonSerialized]
-        public int dataIndex;
-        [NonSerialized]
-        public bool active;
 
         public virtual void RefreshCellView()
         {

@@ -10,9 +10,6 @@ namespace DarkTonic.MasterAudio
         /// <summary>Every sound group name passed to PlaySound, oldest first.</summary>
         public static readonly List<string> PlayedSounds = new List<string>();
 
-        /// <summary>How many times StopEverything was called.</summary>
-        public static int StopEverythingCount;
-
         public static string LastSound
         {
             get { return PlayedSounds.Count > 0 ? PlayedSounds[PlayedSounds.Count - 1] : null; }
@@ -24,17 +21,17 @@ namespace DarkTonic.MasterAudio
             PlayedSounds.Add(sType);
         }
 
+        // Nothing is playing, so there is nothing to stop.
         public static void StopEverything()
         {
-            StopEverythingCount++;
         }
     }
 
     /// <summary>Player audio settings kept in PlayerPrefs; null until first set.</summary>
     public static class PersistentAudioSettings
     {
-        public const string MixerVolumeKey = "MA_mixerVolume";
-        public const string MusicVolumeKey = "MA_musicVolume";
+        const string MixerVolumeKey = "MA_mixerVolume";
+        const string MusicVolumeKey = "MA_musicVolume";
 
         public static float? MixerVolume
         {

@@ -12,20 +12,16 @@ public class RCCCarControllerV2 : MonoBehaviour
     public bool canControl = true;
     public float steerAngle = 40f;
     public float maxspeed = 220f;
-    /// <summary>Speed gained a second under full gas, km/h.</summary>
-    public float acceleration = 40f;
-    /// <summary>Speed lost a second when braking or coasting, km/h.</summary>
-    public float brakeTorque = 60f;
+    /// <summary>Speed gained a second under full gas, and lost a second when braking or coasting, km/h.</summary>
+    const float acceleration = 40f, brakeTorque = 60f;
 
     /// <summary>Signed speed along the car's forward, km/h.</summary>
     public float speed;
-    public float gasInput;
-    public float steerInput;
 
     void Update()
     {
-        gasInput = canControl ? Clamp(CnInputManager.GetAxis("Vertical")) : 0f;
-        steerInput = canControl ? Clamp(CnInputManager.GetAxis("Horizontal")) : 0f;
+        float gasInput = canControl ? Clamp(CnInputManager.GetAxis("Vertical")) : 0f;
+        float steerInput = canControl ? Clamp(CnInputManager.GetAxis("Horizontal")) : 0f;
         Rigidbody rigid = GetComponent<Rigidbody>();
         if (rigid != null && rigid.isKinematic)
         {

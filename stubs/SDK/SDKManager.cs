@@ -47,16 +47,6 @@ public class SDKManager
         get { return PlayerPrefs.GetInt(InterstitialKey, 1) == 1; }
     }
 
-    public bool isAdmobBannerOpen
-    {
-        get { return PlayerPrefs.GetInt(BannerKey, 1) == 1; }
-    }
-
-    public bool isHouseAdOpen
-    {
-        get { return PlayerPrefs.GetInt(HouseAdKey, 1) == 1; }
-    }
-
     public void BillItem(SDKComponent component, string itemKey)
     {
         BilledItems.Add(itemKey);

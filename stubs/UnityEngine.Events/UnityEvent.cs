@@ -10,8 +10,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     [Serializable]
     public class PersistentCall
@@ -75,8 +73,6 @@ namespace UnityEngine.Events
         protected List<Delegate> Calls() { return new List<Delegate>(m_Calls); }
 
         public void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public int GetListenerCount() { return m_Calls.Count; }
     }
 
     [Serializable]
@@ -107,22 +103,6 @@ namespace UnityEngine.Events
             foreach (Delegate d in Calls())
             {
                 ((UnityAction<T0>)d)(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            InvokePersistent(arg0, arg1);
-            foreach (Delegate d in Calls())
-            {
-                ((UnityAction<T0, T1>)d)(arg0, arg1);
             }
         }
     }

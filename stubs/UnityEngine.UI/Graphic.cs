@@ -1,4 +1,4 @@
-// Stands in for Unity's engine: UnityEngine.UI graphics (Graphic, MaskableGraphic, Image, Text). Nothing is drawn.
+// Stands in for Unity's engine: UnityEngine.UI graphics (Graphic, Image, Text). Nothing is drawn.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -6,19 +6,13 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable = true;
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -38,9 +32,8 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 }

@@ -35,24 +35,9 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return go.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -60,34 +45,14 @@ namespace UnityEngine
             return go.GetComponentsInChildren<T>();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
         public void GetComponentsInChildren<T>(List<T> results)
         {
             go.GetComponentsInChildren<T>(results);
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            go.GetComponentsInChildren<T>(includeInactive, results);
-        }
-
         public void SendMessage(string methodName)
         {
             go.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            go.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            go.SendMessage(methodName, options);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -124,11 +89,6 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         public void Invoke(string methodName, float time)
         {
             EngineHost.AddInvoke(this, methodName, time, -1f);
@@ -137,26 +97,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            EngineHost.CancelInvokes(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineHost.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return EngineHost.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.IsInvoking(this, methodName);
         }
     }
 

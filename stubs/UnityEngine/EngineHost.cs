@@ -391,11 +391,6 @@ namespace UnityEngine
             invokes.RemoveAll(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(e => ReferenceEquals(e.target, mb) && (method == null || e.method == method));
-        }
-
         static void RunInvokes()
         {
             List<InvokeEntry> due = invokes.FindAll(e => e.due <= Time.time);

@@ -99,12 +99,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type need in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                if (GetComponent(rc.m_Type0) == null)
                 {
-                    if (need != null && GetComponent(need) == null)
-                    {
-                        AddComponent(need);
-                    }
+                    AddComponent(rc.m_Type0);
                 }
             }
             if (typeof(Transform).IsAssignableFrom(type))
@@ -145,51 +142,30 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            Collect(list, false, false);
-            return list.ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
             List<T> list = new List<T>();
-            Collect(list, true, includeInactive);
+            Collect(list);
             return list.Count > 0 ? list[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             List<T> list = new List<T>();
-            Collect(list, true, includeInactive);
+            Collect(list);
             return list.ToArray();
         }
 
         public void GetComponentsInChildren<T>(List<T> results)
         {
-            GetComponentsInChildren<T>(false, results);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
             results.Clear();
-            Collect(results, true, includeInactive);
+            Collect(results);
         }
 
-        internal void Collect<T>(List<T> list, bool children, bool includeInactive)
+        // Active objects only, as Unity's calls without includeInactive.
+        void Collect<T>(List<T> list)
         {
-            if (!includeInactive && !isAsset && !activeInHierarchy && children)
+            if (!isAsset && !activeInHierarchy)
             {
                 return;
             }
@@ -200,12 +176,9 @@ namespace UnityEngine
                     list.Add((T)(object)c);
                 }
             }
-            if (children)
+            foreach (Transform child in rectTransform.children.ToArray())
             {
-                foreach (Transform child in rectTransform.children.ToArray())
-                {
-                    child.go.Collect(list, true, includeInactive);
-                }
+                child.go.Collect(list);
             }
         }
 
@@ -213,16 +186,6 @@ namespace UnityEngine
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)

@@ -69,52 +69,17 @@ namespace UnityEngine
         // ---- Instantiate ----
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
+            return Cloner.Clone(original, null, null);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Cloner.Clone(original, null, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, position, rotation);
+            return Cloner.Clone(original, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, false, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, position, rotation);
+            return (T)Cloner.Clone(original, null, null);
         }
 
         // ---- Destroy ----
@@ -133,11 +98,6 @@ namespace UnityEngine
         }
 
         public static void DestroyImmediate(Object obj)
-        {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             if (IsNull(obj))
             {
@@ -162,14 +122,9 @@ namespace UnityEngine
         // ---- Find ----
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in EngineHost.FindAll(type))
+            foreach (Object o in EngineHost.FindAll(typeof(T)))
             {
-                return o;
+                return (T)o;
             }
             return null;
         }

@@ -61,12 +61,11 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public float radius = 0.5f;
 
         internal override Bounds LocalBounds()
         {
-            return new Bounds(center, Vector3.one * (radius * 2f));
+            return new Bounds(Vector3.zero, Vector3.one * (radius * 2f));
         }
     }
 
@@ -74,11 +73,6 @@ namespace UnityEngine
     {
         public Vector3 velocity = Vector3.zero;
         public bool isKinematic;
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
 
         public void Sleep()
         {
@@ -130,11 +124,6 @@ namespace UnityEngine
         {
             get { return collider.gameObject; }
         }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 
     public struct RaycastHit
@@ -143,16 +132,6 @@ namespace UnityEngine
         public Vector3 normal;
         public float distance;
         public Collider collider;
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider == null ? null : collider.attachedRigidbody; }
-        }
     }
 
     public struct LayerMask
@@ -207,7 +186,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
         static Dictionary<long, KeyValuePair<Collider, Collider>> contacts = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 
         internal static void ResetState()
@@ -331,25 +309,14 @@ namespace UnityEngine
             }
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
         {
             RaycastHit hit;
             return Raycast(origin, direction, out hit, maxDistance, layerMask);
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
         // Nearest crossing of the ray with an enabled collider's world bounds on the masked layers.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;

@@ -55,10 +55,6 @@ namespace UnityEngine
         {
             values.Clear();
         }
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Debug

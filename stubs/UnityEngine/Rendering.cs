@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine: renderers, StaticBatchingUtility (no-op), Light, Projector, TextMesh, Camera, Gizmos, Animator, Animation.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -49,14 +48,11 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Light : Behaviour
@@ -66,7 +62,6 @@ namespace UnityEngine
 
     public class Projector : Behaviour
     {
-        public Material material;
     }
 
     public class Camera : Behaviour
@@ -121,21 +116,14 @@ namespace UnityEngine
         }
     }
 
-    // Records the state asked for and the parameters set; no clips play.
+    // Records the state asked for; no clips play.
     public class Animator : Behaviour
     {
-        public float speed = 1f;
         string state = "";
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
+        public void CrossFade(string stateName, float normalizedTransitionDuration)
         {
             state = stateName;
-        }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f)
-        {
-            Play(stateName, layer, normalizedTimeOffset);
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -144,76 +132,17 @@ namespace UnityEngine
             info.state = state;
             return info;
         }
-
-        public void SetBool(string name, bool value)
-        {
-            parameters[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is bool && (bool)v;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            parameters[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public void SetTrigger(string name)
-        {
-            parameters[name] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            parameters.Remove(name);
-        }
     }
 
-    // Records which clip was asked to play; no clips play.
+    // Records that its clip was asked to play; no clips play.
     public class Animation : Behaviour
     {
-        public string playing;
-
-        public bool isPlaying
-        {
-            get { return playing != null; }
-        }
+        public bool isPlaying { get; private set; }
 
         public bool Play()
         {
-            playing = "";
+            isPlaying = true;
             return true;
-        }
-
-        public bool Play(string animation)
-        {
-            playing = animation;
-            return true;
-        }
-
-        public void Stop()
-        {
-            playing = null;
         }
     }
 }

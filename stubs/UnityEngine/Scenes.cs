@@ -1,5 +1,4 @@
-// Stand-in for Unity's engine: Application level loading, SceneManager, Scene, LoadSceneMode, AsyncOperation.
-using System;
+// Stand-in for Unity's engine: Application level loading, SceneManager, AsyncOperation.
 
 namespace UnityEngine
 {
@@ -8,11 +7,6 @@ namespace UnityEngine
         public static string loadedLevelName
         {
             get { return EngineHost.ActiveScene; }
-        }
-
-        public static void LoadLevel(string name)
-        {
-            EngineHost.RequestLoad(name, false, false);
         }
 
         public static void LoadLevelAdditive(string name)
@@ -31,68 +25,21 @@ namespace UnityEngine
         internal bool additive;
 
         public bool isDone { get; private set; }
-        public float progress { get; private set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
 
         internal void Finish()
         {
             isDone = true;
-            progress = 1f;
-            if (completed != null)
-            {
-                completed(this);
-            }
         }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-    public struct Scene
-    {
-        internal string sceneName;
-
-        public string name
-        {
-            get { return sceneName; }
-        }
-
-        public bool isLoaded
-        {
-            get { return true; }
-        }
-    }
-
     public static class SceneManager
     {
-        public static Scene GetActiveScene()
-        {
-            Scene s = new Scene();
-            s.sceneName = EngineHost.ActiveScene;
-            return s;
-        }
-
         public static void LoadScene(string sceneName)
         {
             EngineHost.RequestLoad(sceneName, false, false);
-        }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
-        {
-            EngineHost.RequestLoad(sceneName, mode == LoadSceneMode.Additive, false);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return EngineHost.RequestLoad(sceneName, false, true);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            return EngineHost.RequestLoad(sceneName, mode == LoadSceneMode.Additive, true);
         }
     }
 }

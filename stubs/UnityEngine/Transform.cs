@@ -1,13 +1,10 @@
 // Stand-in for Unity's engine: Transform and RectTransform (hierarchy, local/world position, rotation, scale, UI rect).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -70,12 +67,6 @@ namespace UnityEngine
         {
             get { return rotation * Vector3.forward; }
             set { rotation = Quaternion.LookRotation(value); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
         }
 
         public Vector3 up
@@ -202,11 +193,6 @@ namespace UnityEngine
             SetSiblingIndex(int.MaxValue);
         }
 
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
-        }
-
         // ---- space conversion and motion ----
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -221,78 +207,32 @@ namespace UnityEngine
             return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
-        }
-
         public Vector3 InverseTransformDirection(Vector3 d)
         {
             return Quaternion.Inverse(rotation) * d;
         }
 
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        public void Rotate(Vector3 eulers)
         {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                lr = lr * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
+            lr = lr * Quaternion.Euler(eulers);
         }
 
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self)
+        public void Rotate(float x, float y, float z)
         {
-            Rotate(new Vector3(x, y, z), relativeTo);
+            Rotate(new Vector3(x, y, z));
         }
 
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
+        public void Translate(float x, float y, float z)
         {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self)
-            {
-                lr = lr * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
+            position = position + rotation * new Vector3(x, y, z);
         }
 
         public void LookAt(Vector3 worldPosition)
         {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
             Vector3 d = worldPosition - position;
             if (d != Vector3.zero)
             {
-                rotation = Quaternion.LookRotation(d, worldUp);
+                rotation = Quaternion.LookRotation(d, Vector3.up);
             }
         }
 

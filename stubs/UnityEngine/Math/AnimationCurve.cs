@@ -12,7 +12,6 @@ namespace UnityEngine
         public float inTangent;
         public float outTangent;
 
-        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
@@ -24,9 +23,6 @@ namespace UnityEngine
     {
         List<Keyframe> m_Keys = new List<Keyframe>();
 
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
         public Keyframe[] keys
         {
             get { return m_Keys.ToArray(); }
@@ -35,26 +31,6 @@ namespace UnityEngine
                 m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
                 m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
             }
-        }
-
-        public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time)
-            {
-                i++;
-            }
-            if (i < m_Keys.Count && m_Keys[i].time == key.time)
-            {
-                return -1;
-            }
-            m_Keys.Insert(i, key);
-            return i;
         }
 
         public float Evaluate(float time)
@@ -87,17 +63,6 @@ namespace UnityEngine
             float s2 = s * s, s3 = s2 * s;
             return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * dt * k0.outTangent
                 + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * dt * k1.inTangent;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
     }
 }

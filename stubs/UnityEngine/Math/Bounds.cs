@@ -11,23 +11,8 @@ namespace UnityEngine
 
         public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
 
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-        public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-        public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-        public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
-
-        public void SetMinMax(Vector3 min, Vector3 max)
-        {
-            m_Extents = (max - min) * 0.5f;
-            m_Center = min + m_Extents;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-        }
+        public Vector3 min { get { return m_Center - m_Extents; } }
+        public Vector3 max { get { return m_Center + m_Extents; } }
 
         public bool Intersects(Bounds other)
         {
@@ -35,14 +20,13 @@ namespace UnityEngine
             return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
         }
 
-        public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
-        public void Encapsulate(Bounds bounds) { Encapsulate(bounds.min); Encapsulate(bounds.max); }
-        public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
-
-        public static bool operator ==(Bounds a, Bounds b) { return a.center == b.center && a.extents == b.extents; }
-        public static bool operator !=(Bounds a, Bounds b) { return !(a == b); }
-        public override bool Equals(object other) { return other is Bounds && this == (Bounds)other; }
-        public override int GetHashCode() { return m_Center.GetHashCode() ^ (m_Extents.GetHashCode() << 2); }
-        public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
+        public void Encapsulate(Vector3 p)
+        {
+            Vector3 lo = min, hi = max;
+            lo = new Vector3(Math.Min(lo.x, p.x), Math.Min(lo.y, p.y), Math.Min(lo.z, p.z));
+            hi = new Vector3(Math.Max(hi.x, p.x), Math.Max(hi.y, p.y), Math.Max(hi.z, p.z));
+            m_Extents = (hi - lo) * 0.5f;
+            m_Center = lo + m_Extents;
+        }
     }
 }

@@ -16,9 +16,6 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-        public Quaternion normalized { get { return Normalize(this); } }
-        public void Normalize() { this = Normalize(this); }
-
         public static Quaternion Normalize(Quaternion q)
         {
             float mag = (float)Math.Sqrt(Dot(q, q));
@@ -100,7 +97,7 @@ namespace UnityEngine
                 // Forward lies along up: turn from +z straight to it.
                 return FromToRotation(Vector3.forward, f);
             }
-            r.Normalize();
+            r = r.normalized;
             Vector3 u = Vector3.Cross(f, r);
             return FromAxes(r, u, f);
         }
@@ -166,52 +163,12 @@ namespace UnityEngine
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-        public static float Angle(Quaternion a, Quaternion b)
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
+            t = Mathf.Clamp01(t);
             float sign = Dot(a, b) < 0f ? -1f : 1f;
             return Normalize(new Quaternion(a.x + (sign * b.x - a.x) * t, a.y + (sign * b.y - a.y) * t,
                 a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t));
-        }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            a = Normalize(a);
-            b = Normalize(b);
-            float dot = Dot(a, b);
-            if (dot < 0f)
-            {
-                b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-                dot = -dot;
-            }
-            if (dot > 0.9995f)
-            {
-                return LerpUnclamped(a, b, t);
-            }
-            float theta = (float)Math.Acos(dot);
-            float sinTheta = (float)Math.Sin(theta);
-            float wa = (float)Math.Sin((1f - t) * theta) / sinTheta;
-            float wb = (float)Math.Sin(t * theta) / sinTheta;
-            return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f)
-            {
-                return to;
-            }
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)

@@ -18,33 +18,5 @@ namespace UnityEngine
         {
             return (int)(min + (long)(generator.NextDouble() * ((long)max - min)));
         }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 p;
-                do
-                {
-                    p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                }
-                while (p.sqrMagnitude > 1f);
-                return p;
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 p;
-                do
-                {
-                    p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                }
-                while (p.sqrMagnitude > 1f);
-                return p;
-            }
-        }
     }
 }
