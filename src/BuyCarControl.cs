@@ -49,8 +49,6 @@ public class BuyCarControl : MonoBehaviour, IEnhancedScrollerDelegate
 
     public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
     {
-        EnhancedScrollerCellView view = scroller.GetCellView(cellPrefab);
-        view.name = Garage.garage.cars[dataIndex].Key;
-        return view;
+        return scroller.GetCellView(cellPrefab);
     }
 }

@@ -20,18 +20,9 @@ public class BuyCashButton : SDKComponent
     public void FillInfo(GDEShopData data)
     {
         shopData = data;
-        if (cashText != null)
-        {
-            cashText.text = data.unLockItem.info;
-        }
-        if (priceText != null)
-        {
-            priceText.text = data.unLockItem.usd;
-        }
-        if (icon != null)
-        {
-            icon.sprite = Resources.Load<Sprite>(data.unLockItem.firstPurchaseIcon);
-        }
+        cashText.text = data.unLockItem.info;
+        priceText.text = data.unLockItem.usd;
+        icon.sprite = Resources.Load<Sprite>(data.unLockItem.firstPurchaseIcon);
     }
 
     public void OnClick()

@@ -22,7 +22,7 @@ public class CarParkGameRule : MonoBehaviour
     public string[] cameraList = new string[] { "Camera1", "Camera2" };
     public int nowCameraIndex;
     /// <summary>
-    /// False while a factory camera is shown, so the camera button does nothing.
+    /// False while a factory camera is shown.
     /// </summary>
     public bool canChange = true;
     public GameObject connectBosy;
@@ -40,19 +40,6 @@ public class CarParkGameRule : MonoBehaviour
     {
         single = this;
         NotificationCenter.DefaultCenter.AddObserver(this, "MissionComplete");
-    }
-
-    /// <summary>
-    /// Camera button: the next view of cameraList, unless switching is blocked.
-    /// </summary>
-    public void ChangeCamera()
-    {
-        if (!canChange)
-        {
-            return;
-        }
-        nowCameraIndex = (nowCameraIndex + 1) % cameraList.Length;
-        CarChangeToNormal();
     }
 
     /// <summary>

@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Daily bonus: tells whether this is the first entry of the day, and gives the day's bonus for a
-/// rewarded ad once a day. Days are told apart by the local date saved in PlayerPrefs.
+/// Daily bonus: tells whether this is the first entry of the day, and whether the day's ads reward
+/// was taken. Days are told apart by the local date saved in PlayerPrefs.
 /// </summary>
-public class DailyBonusControl : SDKComponent
+public class DailyBonusControl : MonoBehaviour
 {
     const string firstEnterDateKey = "DailyFirstEnterDate";
     const string adsRewardDateKey = "DailyAdsRewardDate";
@@ -15,8 +15,6 @@ public class DailyBonusControl : SDKComponent
     /// Raised each time the day's bonus is given.
     /// </summary>
     public static event UnityAction OnGetReward;
-
-    public int rewardMoney;
 
     static string Today()
     {
@@ -39,23 +37,5 @@ public class DailyBonusControl : SDKComponent
     public static bool HasGotAdsReward()
     {
         return PlayerPrefs.GetString(adsRewardDateKey, string.Empty) == Today();
-    }
-
-    public void OnWatchAdClick()
-    {
-        if (!HasGotAdsReward())
-        {
-            SDKManager.Instance().WatchRewardAd(this);
-        }
-    }
-
-    public override void OnRewardAdCompleted()
-    {
-        PlayerPrefs.SetString(adsRewardDateKey, Today());
-        Main.EarnMoney(rewardMoney);
-        if (OnGetReward != null)
-        {
-            OnGetReward();
-        }
     }
 }

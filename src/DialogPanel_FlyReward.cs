@@ -13,10 +13,7 @@ public class DialogPanel_FlyReward : MonoBehaviour
     public void ShowInfo(string info, System.Action callback)
     {
         closeCallback = callback;
-        if (infoText != null)
-        {
-            infoText.text = info;
-        }
+        infoText.text = info;
         gameObject.SetActive(true);
     }
 

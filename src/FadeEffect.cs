@@ -8,12 +8,11 @@ using UnityEngine.UI;
 /// </summary>
 public class FadeEffect : MonoBehaviour
 {
-    public Image image;
-    public float alpha;
+    Image image;
+    float alpha;
     float fadeTime;
     float delay;
     float timer;
-    bool fading;
     bool messageSent;
     GameObject target;
     string message;
@@ -28,17 +27,10 @@ public class FadeEffect : MonoBehaviour
         fade.target = target;
         fade.message = message;
         fade.delay = delay;
-        fade.timer = 0;
-        fade.messageSent = false;
-        fade.fading = true;
     }
 
     void Update()
     {
-        if (!fading)
-        {
-            return;
-        }
         timer += Time.deltaTime;
         float t = timer - delay;
         if (t < 0)
@@ -59,7 +51,6 @@ public class FadeEffect : MonoBehaviour
             alpha = Mathf.Clamp01(2 - t / fadeTime);
             if (t >= 2 * fadeTime)
             {
-                fading = false;
                 Destroy(gameObject);
             }
         }

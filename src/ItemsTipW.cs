@@ -38,10 +38,7 @@ public class ItemsTipW : Widget
     public void SetText(string info, System.Action callback = null)
     {
         closeCallback = callback;
-        if (infoText != null)
-        {
-            infoText.text = info;
-        }
+        infoText.text = info;
     }
 
     /// <summary>

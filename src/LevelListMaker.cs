@@ -17,7 +17,6 @@ public class LevelListMaker : MonoBehaviour
         {
             GameObject obj = Instantiate(template);
             obj.transform.SetParent(template.transform.parent, false);
-            obj.transform.localScale = Vector3.one;
             obj.name = template.name + i;
             obj.SetActive(true);
             list.Add(obj);

@@ -8,12 +8,11 @@ using UnityEngine;
 /// </summary>
 public class MissionHandle : MonoBehaviour
 {
-    public List<MissionNode> nodes = new List<MissionNode>();
+    List<MissionNode> nodes = new List<MissionNode>();
     public Transform nowTarget;
 
     void Start()
     {
-        nodes.Clear();
         for (int i = 0; i < transform.childCount; i++)
         {
             MissionNode node = transform.GetChild(i).GetComponent<MissionNode>();
@@ -27,10 +26,7 @@ public class MissionHandle : MonoBehaviour
             nodes[i].missionHandle = this;
             nodes[i].MissionInit();
         }
-        if (nodes.Count > 0)
-        {
-            nodes[0].MissionStart();
-        }
+        nodes[0].MissionStart();
     }
 
     /// <summary>

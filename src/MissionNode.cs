@@ -18,10 +18,6 @@ public class MissionNode : MonoBehaviour
     {
         isActive = false;
         nodeName = name;
-        if (missionHandle == null)
-        {
-            missionHandle = transform.parent.GetComponent<MissionHandle>();
-        }
     }
 
     public virtual void MissionStart()

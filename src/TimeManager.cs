@@ -27,7 +27,6 @@ public static class TimeManager
     public static void UnFreezeTime(GameObject freezer)
     {
         freezers.Remove(freezer);
-        freezers.RemoveAll(f => f == null);
         if (freezers.Count == 0)
         {
             Time.timeScale = 1f;

@@ -23,10 +23,7 @@ public class Trailer : MonoBehaviour
         transform.position = startPosition;
         transform.rotation = startRotation;
         Rigidbody body = GetComponent<Rigidbody>();
-        if (body != null)
-        {
-            body.velocity = Vector3.zero;
-            body.isKinematic = true;
-        }
+        body.velocity = Vector3.zero;
+        body.isKinematic = true;
     }
 }

@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TwoStateButton : MonoBehaviour
 {
-    public bool selected;
     public GameObject normalState;
     public GameObject selectState;
 
@@ -21,7 +20,6 @@ public class TwoStateButton : MonoBehaviour
 
     private void SetSelected(bool flag)
     {
-        selected = flag;
         WidgetConflictTopBar.ToggleOjectActive(normalState, !flag);
         WidgetConflictTopBar.ToggleOjectActive(selectState, flag);
     }

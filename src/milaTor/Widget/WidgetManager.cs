@@ -87,10 +87,7 @@ namespace milaTor.Widget
 
         internal void AddWidget(Widget widget)
         {
-            if (!widgets.Contains(widget))
-            {
-                widgets.Add(widget);
-            }
+            widgets.Add(widget);
         }
 
         /// <summary>
@@ -114,11 +111,6 @@ namespace milaTor.Widget
         public Widget Push(WidgetName id, bool isPlayHideTween = true, bool lastActive = false, bool lastInteractive = false, bool firstChild = false, bool isPlayShowTween = true)
         {
             Widget widget = GetWidget(id);
-            if (widget == null)
-            {
-                Debug.LogError("No widget " + id + " in the scene");
-                return null;
-            }
             stack.Remove(widget);
             Widget last = GetTopWidget();
             if (last != null)
@@ -188,10 +180,6 @@ namespace milaTor.Widget
         public void SetPopOver(WidgetName id)
         {
             Widget widget = stack.Find(w => w.Id == id);
-            if (widget == null)
-            {
-                return;
-            }
             bool wasTop = widget == GetTopWidget();
             stack.Remove(widget);
             widget.isShown = false;
