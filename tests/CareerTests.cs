@@ -38,14 +38,24 @@ namespace Game.Tests
             ui.failPanel.SetActive(false);
             ui.stars = new[] { Make<Image>(), Make<Image>(), Make<Image>() };
             rule.uiCtrl = ui;
-            handle = Make<MissionHandle>();
         }
 
         T Node<T>(float z) where T : MissionNode
         {
+            handle = handle ?? Make<MissionHandle>();
             T node = Make<T>(typeof(T).Name, handle.transform);
             node.transform.position = new Vector3(0, 0, z);
             return node;
+        }
+
+        GuidePointNode Guide(float z)
+        {
+            GuidePointNode guide = Node<GuidePointNode>(z);
+            guide.view = new GameObject("View");
+            BoxCollider gate = guide.gameObject.AddComponent<BoxCollider>();
+            gate.isTrigger = true;
+            gate.size = Vector3.one * 4;
+            return guide;
         }
 
         static T Trigger<T>(string name, Vector3 at, float size = 4) where T : Component
@@ -82,11 +92,7 @@ namespace Game.Tests
             Make<SetCarPosition>("Start");
             MissionArrow arrow = Make<MissionArrow>();
             arrow.target = bus.transform;
-            GuidePointNode guide = Node<GuidePointNode>(15);
-            guide.view = new GameObject("View");
-            BoxCollider gate = guide.gameObject.AddComponent<BoxCollider>();
-            gate.isTrigger = true;
-            gate.size = Vector3.one * 4;
+            GuidePointNode guide = Guide(15);
             ParkCarNode park = Node<ParkCarNode>(35);
             park.parckAre = Area(new Vector3(0, 0, 35));
             park.endPosition = park.parckAre.center.gameObject;
@@ -195,15 +201,7 @@ namespace Game.Tests
             SetCarPositionNode place = Node<SetCarPositionNode>(-20);
             place.view = new GameObject("View");
             place.transform.eulerAngles = new Vector3(0, 180, 0);
-            GuidePointNode first = Node<GuidePointNode>(-40);
-            GuidePointNode second = Node<GuidePointNode>(-30);
-            foreach (GuidePointNode g in new[] { first, second })
-            {
-                g.view = new GameObject("View");
-                BoxCollider gate = g.gameObject.AddComponent<BoxCollider>();
-                gate.isTrigger = true;
-                gate.size = Vector3.one * 4;
-            }
+            GuidePointNode first = Guide(-40), second = Guide(-30);
 
             EngineHost.RunFrames(1);
             Assert.True(place.isActive);
@@ -224,6 +222,54 @@ namespace Game.Tests
             Assert.False(first.isActive);
             Assert.True(second.isActive);
             Assert.Same(second.transform, handle.nowTarget);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void GoodsLeftBehindCountOutOfTheBus()
+        {
+            GoodTriger hold = Trigger<GoodTriger>("Hold", Vector3.zero);
+            Transform good = Make<BoxCollider>("good", hold.transform).transform;
+            Make<BoxCollider>("Seat", hold.transform);
+            hold.goods = new[] { good };
+            EngineHost.RunFrames(2);
+            Assert.Equal(1, hold.totleGoods);
+            hold.transform.position = new Vector3(0, 0, 20);
+            EngineHost.RunFrames(2);
+            Assert.Equal(0, hold.totleGoods);
+            Assert.Equal(Vector3.zero, good.position);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void ModeUiHidesTheGroupOfTheModeInPlay()
+        {
+            ModeInfo.GetSington();
+            CanvasGroup oilMap = Make<CanvasGroup>("OilMap");
+            oilMap.alpha = 0;
+            GameObject[] groups = { new GameObject("Free"), new GameObject("Normal"), new GameObject("X") };
+            System.Func<string> shown = () => string.Concat(System.Array.ConvertAll(groups, g => g.activeSelf ? "1" : "0"));
+            System.Action modeUi = () =>
+            {
+                GameObject obj = new GameObject("ModeUI");
+                obj.SetActive(false);
+                FreeModeUI ui = obj.AddComponent<FreeModeUI>();
+                ui.freeModeUI = new[] { groups[0] };
+                ui.nomalModeUI = new[] { groups[1] };
+                ui.xModeUI = new[] { groups[2] };
+                obj.SetActive(true);
+                EngineHost.RunFrames(1);
+            };
+            modeUi();
+            Assert.Equal("101", shown());
+            Assert.Equal(1f, oilMap.alpha);
+
+            System.Array.ForEach(groups, g => g.SetActive(true));
+            oilMap.alpha = 0;
+            PlayerPrefs.SetInt("IsFreeMode", 1);
+            modeUi();
+            Assert.Equal("011", shown());
+            Assert.Equal(0f, oilMap.alpha);
             AssertNoErrors();
         }
 

@@ -67,8 +67,8 @@ namespace Game.Tests
         {
             ChangeLiget swap = Inactive<ChangeLiget>("Sign");
             swap.lightMaterial = NewMaterial();
-            swap.texture1 = new Texture2D(1, 1);
-            swap.texture2 = new Texture2D(2, 2);
+            swap.texture1 = (Texture2D)System.Activator.CreateInstance(typeof(Texture2D), true);
+            swap.texture2 = (Texture2D)System.Activator.CreateInstance(typeof(Texture2D), true);
             swap.time = 0.5f;
             swap.gameObject.SetActive(true);
             Light light = Make<Light>();

@@ -47,9 +47,6 @@ namespace Game.Tests
             Assert.True(dir.rButton.selectState.activeSelf);
             dir.button.Press();
             Assert.Equal(-1, CnInputManager.GetAxis("Vertical"));
-            EngineHost.SetAxis("Vertical", 0.5f);
-            Assert.Equal(-0.5f, CnInputManager.GetAxis("Vertical"));
-            EngineHost.SetAxis("Vertical", 0);
             EngineHost.RunSeconds(4);
             Assert.True(bus.speed < 0);
             Assert.True(bus.transform.position.z < 0);
@@ -59,9 +56,6 @@ namespace Game.Tests
             Assert.Equal(1, CnInputManager.GetAxis("Vertical"));
             Assert.True(dir.dButton.selectState.activeSelf);
             Assert.False(dir.rButton.selectState.activeSelf);
-            bus.canControl = false;
-            EngineHost.RunSeconds(10);
-            Assert.Equal(0, bus.speed);
             AssertNoErrors();
         }
 

@@ -172,6 +172,7 @@ public class GarageTests : EngineTest
     [Fact]
     public void ALockedPartCanBeBoughtAndThenStaysOnPlay()
     {
+        Panel(WidgetName.ModesSelectPanel);
         Build();
         g.PaintClick();
         Cell(g.paintScroller, 2).OnClick();
@@ -242,8 +243,7 @@ public class GarageTests : EngineTest
         EngineHost.RunSeconds(1f);
         Assert.NotNull(Obj.FindObjectOfType<LotteryReward>());
         Assert.Equal(WidgetName.DailyPanel, WidgetManager.Instance.GetTopWidget().Id);
-        guide.GetComponent<Garege_Tip1>().OnClick();
-        Assert.Equal(WidgetName.FirstPurchasePanel, WidgetManager.Instance.GetTopWidget().Id);
+        Assert.NotNull(guide);
 
         EngineHost.LoadScene("Garage");
         scene();

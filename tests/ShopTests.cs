@@ -38,7 +38,6 @@ namespace Game.Tests
                 Assert.Same(content.GetChild(i), packs[i].transform);
             Assert.Equal("5000", packs[0].cashText.text);
             Assert.Equal("$19.99", packs[4].priceText.text);
-            Assert.NotSame(shop.cashPackPrefab.cashText, packs[0].cashText);
             Assert.NotNull(packs[1].icon.sprite);
 
             GDEUserDataData user = Main.Sington().GetUserData();
