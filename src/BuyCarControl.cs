@@ -30,11 +30,12 @@ public class BuyCarControl : MonoBehaviour, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Redraws the cells on show, keeping the scroll position.
+    /// Redraws the cells on show, keeping the scroll position, and the car list's lock marks.
     /// </summary>
     public void freshData()
     {
         scroller.RefreshActive();
+        NotificationCenter.DefaultCenter.PostNotification(this, "FreshButtonState");
     }
 
     public int GetNumberOfCells(EnhancedScroller scroller)

@@ -12,6 +12,7 @@ public abstract class CarItemsControl : MonoBehaviour, IEnhancedScrollerDelegate
     public EnhancedScroller scroller;
     public CarItemsView cellPrefab;
     public float cellSize = 100f;
+    List<GDEItemData> shownItems;
 
     protected abstract List<GDEItemData> GetItems();
 
@@ -36,13 +37,14 @@ public abstract class CarItemsControl : MonoBehaviour, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// reload true rebuilds the cells from the list (after the car changed); false only redraws
-    /// the cells on show (after a lock changed).
+    /// reload true, or a list other than the one on show (the car changed), rebuilds the cells from
+    /// the list; otherwise only the cells on show are redrawn (after a lock changed).
     /// </summary>
     public void FreshView(bool reload)
     {
-        if (reload)
+        if (reload || shownItems != GetItems())
         {
+            shownItems = GetItems();
             scroller.ReloadData();
         }
         else

@@ -63,6 +63,7 @@ public class CarListView : milaTor.Widget.Widget
             garage.nowCar = number;
             FindObjectOfType<UnlockAnimate>().shake();
         }
+        garage.FreashPage();
     }
 
 }

@@ -46,6 +46,7 @@ public class GarageTests : EngineTest
     static string DialogText() { EngineHost.RunFrames(1); return Obj.FindObjectOfType<InfoWindowsCtrl>().info.text; }
     static CarItemsView Cell(EnhancedScroller s, int i) { return (CarItemsView)s.activeCellViews[i]; }
     static WatchAdToUnlockItem Offer() { EngineHost.RunFrames(1); return Obj.FindObjectOfType<WatchAdToUnlockItem>(); }
+    static void Press(string button) { Offer().transform.Find(button).GetComponent<Button>().onClick.Invoke(); }
     GDECarData Now { get { return g.GetNowCar(); } }
 
     void Build()
@@ -177,15 +178,24 @@ public class GarageTests : EngineTest
         g.PaintClick();
         Cell(g.paintScroller, 2).OnClick();
         User.money = 999;
-        Offer().OnBuy();
+        Press("Buy");
         Assert.Equal("Not enough cash!\nDo you wanna buy some?", DialogText());
         User.money = 1000;
         Cell(g.paintScroller, 2).OnClick();
-        Offer().OnBuy();
+        Press("Buy");
         Assert.False(Cell(g.paintScroller, 2).lockObj.activeSelf);
         g.Play();
         Assert.Equal("car1_Paint3", Now.nowpaint.Key);
         Assert.Equal(2, g.GetNowPaintNumber());
+        Cell(g.paintScroller, 3).OnClick();
+        Press("Watch");
+        Assert.True(Cell(g.paintScroller, 3).lockObj.activeSelf);
+        Press("Close");
+        Assert.Null(Offer());
+        Cell(g.paintScroller, 3).OnClick();
+        SDKManager.TestRewardAdReady = true;
+        Press("Watch");
+        Assert.True(!Cell(g.paintScroller, 3).lockObj.activeSelf && Offer() == null);
         AssertNoErrors();
     }
 
@@ -212,11 +222,18 @@ public class GarageTests : EngineTest
         buttons[2].OnClick();
         Assert.True(g.carShows[2].activeSelf && buttons[2].choosedImage.gameObject.activeSelf);
         Assert.False(buttons[0].choosedImage.gameObject.activeSelf);
+        Assert.Equal("car3_Paint1", Cell(g.paintScroller, 0)._data.Key);
         EngineHost.RunFrames(2);
         Assert.NotEqual(0f, shaker.transform.localEulerAngles.z);
-        drag.content.anchoredPosition = new Vector2(-480, 0);
+        drag.content.anchoredPosition = new Vector2(-400, 0);
         drag.OnEndDrag(null);
-        Assert.Equal(5, g.nowCar);
+        Assert.True(g.nowCar == 4 && g.carShows[4].activeSelf && g.carNeedMoney.text == "35000");
+        Cell(g.paintScroller, 1).OnClick();
+        Assert.Equal("car5_Paint2", Now.nowpaint.Key);
+        Assert.True(g.carShows[4].GetComponent<PartyBus>().body.color == Now.nowpaint.paintcolor);
+        User.money = 35000;
+        g.BuyCar();
+        Assert.False(buttons[4].lockObj.activeSelf);
         AssertNoErrors();
     }
 
