@@ -212,7 +212,7 @@ public class LotteryReward : MonoBehaviour
         else if (evt.data.unLockItem.itemType.Key == "RemoveAd")
         {
             ToggleLotteryButton(true);
-            // This branch shows the panel but does not call RemoveAdReward.
+            RemoveAdReward();
             ToggleWatchAdButton(true);
             WidgetManager.Instance.Push(WidgetName.OutletsTipPanel);
             ItemsTipW unlockView = WidgetManager.Instance.GetWidget(WidgetName.OutletsTipPanel) as ItemsTipW;
@@ -300,11 +300,15 @@ public class LotteryReward : MonoBehaviour
     /// owned.
     /// </summary>
     public void RemoveAdReward() {
+        RemoveAdReward(this);
+    }
+
+    public static void RemoveAdReward(Component sender) {
     	SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
        SDKManager.Instance().CloseAdMobeBannerAllTheTime();
        SDKManager.Instance().CloseHouseAdAllTheTime();
        SDKManager.Instance().FreashSDKComponents();
-       NotificationCenter.DefaultCenter.PostNotification(this, "SetButtonState");
+       NotificationCenter.DefaultCenter.PostNotification(sender, "SetButtonState");
        GDEUnLockItemData removeAdItem;
        GDEDataManager.DataDictionary.TryGetCustom("removead", out removeAdItem);
        Main.SellUnlockItems(removeAdItem);

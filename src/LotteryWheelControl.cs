@@ -57,9 +57,9 @@ public class LotteryWheelControl : LotteryBaseControl
 
 	public override int GetCurrentPointElementIndex()
 	{
-        // localEulerAngles.z lies in 0..360, so the rounded result can equal Count: it wraps to 0.
+        // localEulerAngles.z (0..360) less the offset can round below 0 or to Count: it wraps into 0..Count-1.
         var preValue = rotationRoot.localEulerAngles.z - selectorRotationOffset;
         int result = Mathf.RoundToInt(preValue / elementAngleValue);
-        return result % items.Count;
+        return (result % items.Count + items.Count) % items.Count;
 	}
 }

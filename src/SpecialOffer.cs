@@ -22,6 +22,7 @@ public class SpecialOffer : SDKComponent
     {
         // Adds the coins and removes the offer, so it can be bought only once per load.
         Main.Sington().GetUserData().money += AddCoin;
+        if (removeAd) { LotteryReward.RemoveAdReward(this); }
         Debug.Log("BuyOK");
         Destroy(gameObject);
     }

@@ -59,6 +59,7 @@ public class TopBarW : Widget
         NotificationCenter.DefaultCenter.AddObserver(this, "FreshDailySpinButton");
 
         NotificationCenter.DefaultCenter.AddObserver(this, "SetPhotoState");
+        NotificationCenter.DefaultCenter.AddObserver(this, "OnBuyOil");
         
 
         DailyBonusControl.OnGetReward += FreshRedPointSymbol;
@@ -148,6 +149,11 @@ public class TopBarW : Widget
     {
 	    ToggleBackButtonClicked(true);
         OnGoldShopClick ();
+    }
+
+    public void OnBuyOil()
+    {
+        OnGoldClick();
     }
 
     public void OnDailyClick()

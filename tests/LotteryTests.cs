@@ -82,6 +82,18 @@ namespace Game.Tests
             Assert.True(DailyLotteryReward.HasGetFirstFreeSpin);
             Assert.True(DailyLotteryReward.HasGotRewardIndex >= 1);
             Assert.False(r.lotteryButton.gameObject.activeSelf);
+            Button watchAd = r.watchaAdButton.GetComponent<Button>();
+            watchAd.onClick.Invoke();
+            EngineHost.RunFrames(1);
+            Assert.StartsWith("No video", Object.FindObjectOfType<InfoWindowsCtrl>().info.text);
+            Assert.False(r.lottery.inAction);
+            SDKManager.TestRewardAdReady = true;
+            EngineHost.RunFrames(1);
+            watchAd.onClick.Invoke();
+            watchAd.onClick.Invoke();
+            Assert.True(r.lottery.inAction);
+            Assert.Equal(1, SDKManager.RewardAdsWatched);
+            EngineHost.RunSeconds(3.5f);
             r.transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
             Assert.False(r.gameObject.activeSelf);
             Assert.False(OpenSpin().lotteryButton.gameObject.activeSelf);
@@ -123,6 +135,9 @@ namespace Game.Tests
             LotteryReward r = OpenSpin();
             ((LotteryWheelControl)r.lottery).selectorRotationOffset = -10;
             Assert.Same(r.lottery.items[0], ForceTestButton(r, 0, 3.5f));
+            ((LotteryWheelControl)r.lottery).selectorRotationOffset = 90;
+            Assert.Same(r.lottery.items[15], ForceTestButton(r, 15, 3.5f));
+            Assert.False(Main.CheckUnlockItemsAvailable(Item("carUnlock6")));
             AssertNoErrors();
         }
 
@@ -177,8 +192,7 @@ namespace Game.Tests
 
             Assert.Equal(12, c.GetCurrentPointElementIndex());
             Assert.Equal("Remove Ads", tip.infoText.text);
-            Assert.True(Main.CheckUnlockItemsAvailable(Item("removead")));
-            r.RemoveAdReward();
+            Assert.False(SDKManager.Instance().isAdmobInterstitialOpen);
             Assert.False(Main.CheckUnlockItemsAvailable(Item("removead")));
             AssertNoErrors();
         }

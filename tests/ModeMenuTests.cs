@@ -101,6 +101,12 @@ namespace Game.Tests
             Assert.True(levels.panel.activeSelf && bar.backButton.activeSelf);
             Assert.Equal(0, WidgetManager.Instance.nowStackSize);
             Assert.False(Info.IsInFreeMode() || Info.IsInXMode());
+
+            Make<Widget>("GoldShop").Id = WidgetName.GoldShopPanel;
+            bar.photosButton = Make<ThreeStateButton>();
+            EngineHost.RunFrames(1);
+            menu.OpenOilCanvas();
+            Assert.True(WidgetManager.Instance.CheckTopWidget(WidgetName.GoldShopPanel));
             AssertNoErrors();
         }
 

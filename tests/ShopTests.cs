@@ -82,17 +82,23 @@ namespace Game.Tests
             SpecialOffer offer = Make<SpecialOffer>("Offer");
             offer.key = "vip";
             offer.AddCoin = 3000;
+            offer.removeAd = true;
 
             offer.ClickBuy();
             EngineHost.RunFrames(1);
             Assert.Equal(money, user.money);
             Assert.False(offer == null);
+            Assert.True(SDKManager.Instance().isAdmobInterstitialOpen);
 
             SDKManager.TestPaysNextBill = true;
             offer.ClickBuy();
             EngineHost.RunFrames(1);
             Assert.Equal(money + 3000, user.money);
             Assert.True(offer == null);
+            Assert.False(SDKManager.Instance().isAdmobInterstitialOpen);
+            GDEUnLockItemData removeAd;
+            GDEDataManager.DataDictionary.TryGetCustom("removead", out removeAd);
+            Assert.False(Main.CheckUnlockItemsAvailable(removeAd));
             Assert.Equal(new[] { "vip", "vip" }, SDKManager.BilledItems);
             AssertNoErrors();
         }
