@@ -191,6 +191,7 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
         {
             MiniMap.single = this;
             Debug.Log("change");
+            NotificationCenter.DefaultCenter.PostNotification(this, "AddToAnotherMap");
         }
     }
     void Start()

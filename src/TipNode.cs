@@ -65,8 +65,6 @@ public class TipNode : MissionNode {
             
   
             doOnce = false;
-            // Completes without StartNextNodes, so nothing follows unless something else starts
-            // the next steps.
             MissionComplete();
             
         }
@@ -78,5 +76,6 @@ public class TipNode : MissionNode {
         tip.SetActive(false);
         tip.transform.parent = transform;
         TimeManager.scale = 1;
+        StartNextNodes();
     }
 }

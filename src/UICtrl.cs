@@ -26,6 +26,7 @@ public class UICtrl : SDKComponent
     public GameObject failPanel;
 
     UnityAction resultAction;
+    bool trailerChoice;
 
     /// <summary>
     /// Shows or hides the driving UI, hidden while a choice or result is on screen.
@@ -48,11 +49,21 @@ public class UICtrl : SDKComponent
     }
 
     /// <summary>
-    /// Offers to change the coupled trailer (after a reward ad) or keep it.
+    /// Offers to change the coupled trailer (after a reward ad) or keep it, once XModeManager has
+    /// the trailer's target.
     /// </summary>
     public void ShowChangetrailer()
     {
-        changeTrailerPanel.SetActive(true);
+        trailerChoice = true;
+    }
+
+    void Update()
+    {
+        if (trailerChoice && XModeManager.instance.targetFactoryPoint != null)
+        {
+            trailerChoice = false;
+            changeTrailerPanel.SetActive(true);
+        }
     }
 
     public void OnChangeTrailerClick()

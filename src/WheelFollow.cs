@@ -23,7 +23,7 @@ public class WheelFollow : MonoBehaviour
         {
             return;
         }
-        float distance = Vector3.Dot(moved, transform.root.forward);
+        float distance = Vector3.Dot(moved, transform.parent.forward);
         transform.Rotate(distance / radius * Mathf.Rad2Deg, 0, 0);
     }
 }

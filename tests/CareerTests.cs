@@ -93,6 +93,8 @@ namespace Game.Tests
             MissionArrow arrow = Make<MissionArrow>();
             arrow.target = bus.transform;
             GuidePointNode guide = Guide(15);
+            TipNode tip = Node<TipNode>(0);
+            tip.tip = new GameObject("Tip");
             ParkCarNode park = Node<ParkCarNode>(35);
             park.parckAre = Area(new Vector3(0, 0, 35));
             park.endPosition = park.parckAre.center.gameObject;
@@ -108,6 +110,13 @@ namespace Game.Tests
             EngineHost.RunSeconds(4);
             Assert.False(guide.isActive);
             Assert.False(guide.view.activeSelf);
+            Assert.True(tip.tip.activeSelf);
+            Assert.Equal(0, Time.timeScale);
+            EngineHost.SetMouseButton(0, true);
+            EngineHost.RunFrames(1);
+            EngineHost.SetMouseButton(0, false);
+            Assert.False(tip.tip.activeSelf);
+            EngineHost.RunSeconds(4);
             Assert.Same(park.gameObject, arrow.missionTarget);
             Assert.Equal(bus.transform.position, arrow.transform.position);
             Assert.False(bus.canControl);

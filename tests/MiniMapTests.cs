@@ -79,6 +79,14 @@ namespace Game.Tests
             Assert.True(marker == null);
             Assert.True(tileImage == null);
             Assert.Equal(new[] { item }, map.points);
+
+            map.gameObject.SetActive(false);
+            MiniMap second = BuildMap();
+            EngineHost.RunFrames(1);
+            Assert.Same(second.map, item.inMiniMapUI.transform.parent);
+            second.gameObject.SetActive(false);
+            map.gameObject.SetActive(true);
+            Assert.Same(map.map, item.inMiniMapUI.transform.parent);
             AssertNoErrors();
         }
 

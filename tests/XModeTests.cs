@@ -125,7 +125,9 @@ namespace Game.Tests
         public void BackingUnderATrailerCouplesItAndOffersTheChoice()
         {
             Scene();
-            Couple(bodies[0]);
+            bus.transform.position = bodies[0].parkAre.transform.position + Vector3.forward;
+            for (int i = 0; i < 50 && !ui.changeTrailerPanel.activeSelf; i++)
+                EngineHost.RunFrames(1, 0.1f);
             GameObject trailer = bodies[0].trailer.gameObject;
             Assert.Equal(CarState.HasLoader, x.carState);
             Assert.Equal("Camera3", rule.followCamera.nowPoint.name);
@@ -137,12 +139,19 @@ namespace Game.Tests
 
             ui.OnNoWatchClick();
             Assert.True(bus.canControl);
+            Assert.True(ui.hideUi.activeSelf && ui.navigation.activeSelf);
             float from = trailer.transform.position.z;
             EngineHost.SetAxis("Vertical", 1);
             EngineHost.RunSeconds(1);
             Assert.Equal(bus.transform.position.z - 3, trailer.transform.position.z, 2);
             Assert.True(bus.transform.position.z > from + 4);
-            Assert.NotEqual(0f, trailer.GetComponentInChildren<WheelFollow>().transform.localEulerAngles.x);
+            Transform wheel = trailer.GetComponentInChildren<WheelFollow>().transform;
+            Assert.NotEqual(0f, wheel.localEulerAngles.x);
+            bus.transform.eulerAngles = new Vector3(0, 270, 0);
+            EngineHost.RunFrames(2);
+            Quaternion turned = wheel.localRotation;
+            EngineHost.RunSeconds(1);
+            Assert.NotEqual(turned, wheel.localRotation);
             AssertNoErrors();
         }
 
