@@ -20,12 +20,10 @@ namespace Game.Tests
             return points;
         }
 
-        static NpcCarPool Pool(int cars)
+        static NpcCarPool Pool()
         {
             NpcCarPool pool = Make<NpcCarPool>();
-            EasyTrafficSystem traffic = pool.gameObject.AddComponent<EasyTrafficSystem>();
-            traffic.npcNum = new int[] { 0, cars };
-            traffic.npcCount = cars;
+            pool.gameObject.AddComponent<EasyTrafficSystem>().npcNum = new int[2];
             return pool;
         }
 
@@ -43,7 +41,7 @@ namespace Game.Tests
         [Fact]
         public void ACarFollowsItsRoadTakesTheJunctionAndGoesBackToThePoolAtTheEnd()
         {
-            NpcCarPool pool = Pool(1);
+            NpcCarPool pool = Pool();
             CurvySplineSegment[] a = Road(10, 30);
             CurvySplineSegment[] b = Road(45);
             a[1].gameObject.AddComponent<TrafficCrossPointInfo>().nextPoints.Add(b[0]);
@@ -137,19 +135,35 @@ namespace Game.Tests
         [Fact]
         public void LeavingThePlayersAreaSendsCarsBackToTheirPoolList()
         {
-            NpcCarPool pool = Pool(2);
+            NpcCarPool pool = Pool();
             BoxCollider area = Make<BoxCollider>("CarMainTrigger");
             area.isTrigger = true;
             area.size = new Vector3(100, 100, 100);
+            TrafficInfoPoint[] points = { Make<TrafficInfoPoint>(), Make<TrafficInfoPoint>() };
+            points[0].isIn = points[1].isIn = false;
+            points[1].transform.position = new Vector3(0, 0, 20);
+            CurvySplineSegment[] road = Road(30, 60);
             List<NpcCar2> cars = new List<NpcCar2>();
             for (int i = 0; i < 2; i++)
             {
                 cars.Add(Car(null));
                 cars[i].state = NpcCar2.NpcCarState.pause;
                 cars[i].gameObject.AddComponent<BoxCollider>();
+                cars[i].gameObject.layer = LayerMask.NameToLayer("NpcCar");
             }
             RunFrames(1);
             Assert.Equal(2, pool.trafficSystem.npcCount);
+
+            cars[0].transform.position = new Vector3(0, 0, 500);
+            RunFrames(2);
+            Assert.Equal(new Vector3(0, 0, 20), cars[0].transform.position);
+            Assert.Same(road[0], cars[0].target);
+            Assert.Equal(2, pool.trafficSystem.npcNum[1]);
+            Assert.Equal(2, pool.trafficSystem.npcCount);
+            cars[0].state = NpcCar2.NpcCarState.run;
+            RunFrames(10);
+            Assert.InRange(cars[0].transform.position.z, 21f, 23f);
+            cars[0].state = NpcCar2.NpcCarState.pause;
 
             area.transform.position = new Vector3(0, 500, 0);
             RunFrames(1);
