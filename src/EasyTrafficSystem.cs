@@ -24,7 +24,7 @@ public class EasyTrafficSystem : MonoBehaviour
     {
         foreach (TrafficInfoPoint point in FindObjectsOfType<TrafficInfoPoint>())
         {
-            if (point.canCreat && point.occupyCars.Count == 0 && GameObject.Find("CarMainTrigger").GetComponent<Collider>().bounds.Intersects(new Bounds(point.transform.position, Vector3.zero)))
+            if (point.canCreat && point.occupyCars.Count == 0 && GameObject.Find("CarMainTrigger").GetComponent<Collider>().bounds.Contains(point.transform.position))
             {
                 foreach (int id in NpcCarPool.single.npcPool.Keys)
                 {

@@ -20,6 +20,11 @@ namespace UnityEngine
             return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
         }
 
+        public bool Contains(Vector3 p)
+        {
+            return Intersects(new Bounds(p, Vector3.zero));
+        }
+
         public void Encapsulate(Vector3 p)
         {
             Vector3 lo = min, hi = max;
