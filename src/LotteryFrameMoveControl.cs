@@ -104,15 +104,15 @@ public class LotteryFrameMoveControl : LotteryBaseControl {
     }
 
 	public void CheckChangeElement() {
-        if (preValue < targetValue)
+        if ((targetValue - preValue) * moveDirection > 0)
         {
-            preValue += 1;
+            preValue += moveDirection;
             int elementIndex = ClampElementIndex(preValue);
 			
 			// Skips at most one unavailable tile per step, so two in a row still leave the frame
 			// on an unavailable tile.
 			if (skipUnavailableItems && !items[elementIndex].isAvailable) {
-				preValue += 1;
+				preValue += moveDirection;
 				elementIndex = ClampElementIndex(preValue);
 			}
 			// The pause per step follows the curve over progress through the run, which sets how

@@ -194,6 +194,17 @@ namespace Game.Tests
             Assert.Equal("Remove Ads", tip.infoText.text);
             Assert.False(SDKManager.Instance().isAdmobInterstitialOpen);
             Assert.False(Main.CheckUnlockItemsAvailable(Item("removead")));
+
+            c.clockwise = false;
+            tip.OnClick();
+            int money = Main.Sington().GetUserData().money;
+            r.StartAction(7);
+            EngineHost.RunSeconds(40);
+
+            Assert.Equal(7, c.GetCurrentPointElementIndex());
+            Assert.Equal("2000", tip.infoText.text);
+            tip.OnClick();
+            Assert.Equal(money + 2000, Main.Sington().GetUserData().money);
             AssertNoErrors();
         }
 
