@@ -98,7 +98,7 @@ public class LotteryFrameMoveControl : LotteryBaseControl {
 		int visualIndex = ClampElementIndex(preValue);
         ShowFrame(visualIndex, () =>
         {
-            DOVirtual.DelayedCall(Mathf.Lerp(0, duration, preValue / targetValue), () => { CheckChangeElement(); });
+            DOVirtual.DelayedCall(Mathf.Lerp(0, duration, (1f * preValue) / targetValue), () => { CheckChangeElement(); });
         });
         CheckChangeElement();
     }
