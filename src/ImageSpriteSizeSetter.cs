@@ -55,7 +55,8 @@ public class ImageSpriteSizeSetter : MonoBehaviour {
     /// </summary>
     public void OnEnable()
     {
-        preSprite = view.sprite;
+        if (view != null)
+            preSprite = view.sprite;
     }
 
     private void Awake()
@@ -69,10 +70,9 @@ public class ImageSpriteSizeSetter : MonoBehaviour {
     // Update is called once per frame
     private void Update()
     {
-        // Because && binds tighter than ||, the size check still reads view when it is null. Rect
-        // sizes are compared as truncated ints so small float drift does not trigger a resize
-        // every frame.
-        if (view != null && preSprite != view.sprite || ((int)view.rectTransform.rect.size.x != (int)targetSize.x || (int)view.rectTransform.rect.size.y != (int)targetSize.y))
+        // Nothing is checked without a view. Rect sizes are compared as truncated ints so small
+        // float drift does not trigger a resize every frame.
+        if (view != null && (preSprite != view.sprite || ((int)view.rectTransform.rect.size.x != (int)targetSize.x || (int)view.rectTransform.rect.size.y != (int)targetSize.y)))
         {
             CaculateSize();
         }
@@ -114,10 +114,10 @@ public class ImageSpriteSizeSetter : MonoBehaviour {
     [ContextMenu("UpdateViewSizeize")]
     public void UpdateViewSizeize()
     {
-        if (view == null)
+        if (_view == null)
         {
             return;
         }
-        viewSize = view.rectTransform.rect.size;
+        viewSize = _view.rectTransform.rect.size;
     }
 }

@@ -135,12 +135,14 @@ public class ItemBuyButton:MonoBehaviour
 			col.a = 1;
 			paintColor.sprite = Resources.Load <Sprite>("Icon/"+data.icon);
 			paintColor.SetNativeSize();
+			paintColor.color = col;
 		}
 		if(type == ItemType.board)
 		{
 			col = Color.white*0.5f;
 			col.a = 1;
 			paintColor.SetNativeSize();
+			paintColor.color = col;
 		}
 		// Overrides the per-type col so the button tint is always the same grey.
 		col = Color.white*0.5f;

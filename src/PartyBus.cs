@@ -89,7 +89,7 @@ public class PartyBus : MonoBehaviour
         {
             Texture detailTex;
             detailTex = (Texture)Resources.Load("CarTex/" + data.tempimage.resouce);
-            body.SetTexture("_MainTex", detailTex);
+            body.SetTexture(useTexcture ? "_MainTex" : "_Detail", detailTex);
         }
     }
 }

@@ -20,6 +20,7 @@ public class Shop : MonoBehaviour {
     public void FillInfo()
     {
         List<string> keys = Main.Sington().GetKeysBySchema("Shop");
+        shopDataList.Clear();
 
         for (int i = 0; i < keys.Count; i++)
         {

@@ -121,6 +121,7 @@ public class TopBarW : Widget
         RemoveListener (firstPuechaseButton, OnFirstPuechaseClick);
         RemoveListener (settingButton, OnSettingClick);
         RemoveListener (cashButton, OnCashClick);
+        DailyBonusControl.OnGetReward -= FreshRedPointSymbol;
         DestroyWidget ();
     }
 

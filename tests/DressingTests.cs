@@ -206,6 +206,10 @@ namespace Game.Tests
             fill.maskImage = image;
             fill.ChangeValue(1);
             Assert.Equal(0.8f, image.fillAmount, 3);
+
+            ImageSpriteSizeSetter bare = Make<ImageSpriteSizeSetter>();
+            RunFrames(1);
+            Assert.Null(bare.view);
             AssertNoErrors();
         }
 
@@ -232,6 +236,11 @@ namespace Game.Tests
             Assert.Equal(-200f, pages.content.anchoredPosition.x, 2);
             Assert.Same(dots.choosePoint, dots.points[2].sprite);
             Assert.Same(dots.noChoosePoint, dots.points[0].sprite);
+
+            dots.Creat();
+            RunFrames(2);
+            Assert.Equal(3, dots.points.Count);
+            Assert.Equal(3, dots.transform.childCount);
             AssertNoErrors();
         }
 

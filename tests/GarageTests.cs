@@ -323,6 +323,10 @@ public class GarageTests : EngineTest
         RCCCarControllerV2 rcc = bus.GetComponent<RCCCarControllerV2>();
         Assert.Equal("car2_Wheel3|car2_Image1", bus.wheel.GetTexture("_MainTex").name + "|" + bus.body.GetTexture("_Detail").name);
         Assert.Equal(new[] { 27f + 3 * 2f, 32f + 3 * 2f }, new[] { rcc.steerAngle, rcc.maxspeed });
+        car.tempimage = car.image_list[2];
+        NotificationCenter.DefaultCenter.PostNotification(null, "FreashPartyBusSurface_Temp_Image");
+        Assert.Equal("car2_Image3", bus.body.GetTexture("_Detail").name);
+        Assert.Null(bus.body.GetTexture("_MainTex"));
         bus.useTexcture = true;
         NotificationCenter.DefaultCenter.PostNotification(null, "FreashPartyBusSurface");
         Assert.Equal("car2_Paint2", bus.body.GetTexture("_MainTex").name);

@@ -66,9 +66,9 @@ namespace Game.Tests
             Assert.Equal("180000", shop.cashPackList[4].cashText.text);
 
             List<BuyCashButton> placed = new List<BuyCashButton>(shop.cashPackList);
-            shop.shopDataList.Clear();
             shop.FillInfo();
             EngineHost.RunFrames(1);
+            Assert.Equal(5, shop.shopDataList.Count);
             Assert.Equal(placed, shop.cashPackList);
             Assert.True(placed.TrueForAll(b => b != null));
             AssertNoErrors();
