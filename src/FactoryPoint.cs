@@ -60,8 +60,8 @@ public class FactoryPoint : MonoBehaviour
 
     void Start()
     {
-        // The stored reference is the camera's own Transform. Later resets read this live
-        // transform, not the saved position and rotation.
+        // The stored reference is the camera's own Transform; resets go back to the position and
+        // rotation saved here.
         cameraIniTrans = camera.GetComponent<Transform>();
         cameraIniTransPosition = cameraIniTrans.position;
         cameraIniTransRotation = cameraIniTrans.rotation;
@@ -92,6 +92,8 @@ public class FactoryPoint : MonoBehaviour
                     for (int i = 0; i < hasUseLoader.Count; i++)
                     {
                         loader.Add(hasUseLoader[i]);
+                        loader[i].trailer.gameObject.SetActive(true);
+                        loader[i].gameObject.SetActive(true);
                     }
 
                     hasUseLoader.Clear();
@@ -121,8 +123,8 @@ public class FactoryPoint : MonoBehaviour
             }
         }
 
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
 
     public void SetAllStart()
@@ -163,8 +165,8 @@ public class FactoryPoint : MonoBehaviour
             loader[i].ResetState();
         }
 
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
 
     /// <summary>
@@ -181,8 +183,8 @@ public class FactoryPoint : MonoBehaviour
             loader[i].ResetState();
         }
 
-        camera.transform.position = cameraIniTrans.position;
-        camera.transform.eulerAngles = cameraIniTrans.eulerAngles;
+        camera.transform.position = cameraIniTransPosition;
+        camera.transform.rotation = cameraIniTransRotation;
     }
 
     /// <summary>
@@ -312,18 +314,17 @@ public class FactoryPoint : MonoBehaviour
     // 获取
     public void GetRewardArray(ref int[] rewardArray)
     {
-        rewardArray = new int[loader.Count];
+        rewardArray = new int[loader.Count + 1];
 
-        if (rewardArray.Length < 1)
+        if (loader.Count < 1)
         {
             //Mid body
             rewardArray[0] = (int) UnityEngine.Random.Range(middleVector.x, middleVector.y);
         }
-        else if (rewardArray.Length < 2)
+        else if (loader.Count < 2)
         {
             //Mid body
             rewardArray[0] = (int) UnityEngine.Random.Range(middleVector.x, middleVector.y);
-            // With one body the array has length 1, so writing index 1 throws.
             rewardArray[1] = (int) UnityEngine.Random.Range(maxVector.x, maxVector.y);
         }
         //使奖励升序排列

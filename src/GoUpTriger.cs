@@ -18,7 +18,7 @@ public class GoUpTriger : MonoBehaviour
 
 	private void Update ()
 	{
-		if (Input.GetKeyDown (KeyCode.V)) {
+		if (havePeople && Input.GetKeyDown (KeyCode.V)) {
 			// The method name is passed as a string to the fade; renaming DoRide or DoUnRide
 			// breaks the callback without any compile error.
 			FadeEffect.DoFade (1f, gameObject, "DoRide", 0f);

@@ -32,14 +32,15 @@ public class MissionArrow : MonoBehaviour {
         if (isInLevelMode)
         {
             // In level mode the arrow follows the MissionHandle's current target and stays still
-            // while there is none.
+            // while there is none; with no MissionHandle at all it goes.
             if (!mission)
                 mission = FindObjectOfType<MissionHandle>();
 
-            if (mission.nowTarget == null)
+            if (mission && mission.nowTarget == null)
                 return ;
 
-            missionTarget = mission.nowTarget.gameObject;
+            if (mission)
+                missionTarget = mission.nowTarget.gameObject;
 
             if (!target || !mission)
             {

@@ -28,9 +28,8 @@ public class NpcCar2 : MonoBehaviour
 
     void Start()
     {
-        // Random.Range with two int arguments excludes the max, so Random.Range(0, 1) always adds
-        // 0 and nowSpeed starts equal to speed.
-        nowSpeed = speed + Random.Range(0, 1);
+        // Each car adds its own random 0 to 1 to speed.
+        nowSpeed = speed + Random.Range(0f, 1f);
         rigibody = GetComponent<Rigidbody>();
     }
 

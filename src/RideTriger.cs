@@ -18,7 +18,7 @@ public class RideTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             // The fade calls DoRide on this object once it finishes, so the car is handed over
             // only after the screen goes dark.

@@ -83,7 +83,6 @@ public class TrafficInfoPoint : MonoBehaviour
             if (transform.InverseTransformDirection(other.transform.forward).z <= 0)
             {
                 transform.Rotate(0, 180, 0);
-                transform.Rotate(0, 180, 0);
             }
         }
     }

@@ -47,6 +47,7 @@ public class XModeManager : MonoBehaviour
     Vector3 wanterPosition;
     Quaternion waterRotation;
     UnityAction resetCamera;
+    Tween unloaderCall;
 	void Awake () 
     {
         instance = this;
@@ -114,12 +115,15 @@ public class XModeManager : MonoBehaviour
             {
                 SetPointsActive();
             }
-            // A factory with no trailers is marked as done and returns before the choose UI.
-            // Control was never taken from the car.
+            // A factory with no other trailers is marked as done and returns before the choose UI,
+            // with the UI and main camera back. Control was never taken from the car.
             if (loadFactoryPoint.loader.Count < 1)
             {
                 loadFactoryPoint.hasChange = true;
                 loadFactoryPoint.chooseBody.text.gameObject.SetActive(false);
+                PointCameraToMaincamer();
+                CarParkGameRule.single.uiCtrl.ToggleRestartButton(false, true, true);
+                CarParkGameRule.single.uiCtrl.ToggleHideUi(true);
                 return;
             }
             CarParkGameRule.single.userCar.canControl = false;
@@ -174,7 +178,8 @@ public class XModeManager : MonoBehaviour
             loadFactoryPoint.MiniPoint.enabled = false;
             CarParkGameRule.single.uiCtrl.ToggleRestartButton(false, true, false);
             CarParkGameRule.single.uiCtrl.ToggleHideUi(true);
-            CarParkGameRule.single.Addnavigation(targetFactoryPoint.initialPoint);
+            if (targetFactoryPoint != null)
+                CarParkGameRule.single.Addnavigation(targetFactoryPoint.initialPoint);
         }
     }
 
@@ -339,9 +344,9 @@ public class XModeManager : MonoBehaviour
         {
             if (carState == CarState.HasLoader && enterPoint != loadFactoryPoint)
             {
-                // The unload button appears half a second later. The true argument makes the delay
-                // ignore the time scale.
-                DOVirtual.DelayedCall(0.5f, () =>
+                // The unload button appears half a second later, unless the car leaves first. The true
+                // argument makes the delay ignore the time scale.
+                unloaderCall = DOVirtual.DelayedCall(0.5f, () =>
                 {
                     CarParkGameRule.single.uiCtrl.ToggleUnLoader(true);
                     CarParkGameRule.single.unloadTraillerAction.RemoveAllListeners();
@@ -359,7 +364,7 @@ public class XModeManager : MonoBehaviour
         {
             if (carState == CarState.HasLoader && enterPoint == targetFactoryPoint)
             {
-                DOVirtual.DelayedCall(0.5f, () =>
+                unloaderCall = DOVirtual.DelayedCall(0.5f, () =>
                 {
                     CarParkGameRule.single.uiCtrl.ToggleUnLoader(true);
                     CarParkGameRule.single.unloadTraillerAction.RemoveAllListeners();
@@ -381,6 +386,8 @@ public class XModeManager : MonoBehaviour
         PointCameraToMaincamer();
         CarParkGameRule.single.uiCtrl.ToggleRestartButton(false,true,true);
         CarParkGameRule.single.uiCtrl.ToggleUnLoader(false);
+        if (unloaderCall != null)
+            unloaderCall.Kill();
 
     }
     /// <summary>

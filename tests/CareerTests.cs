@@ -152,6 +152,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMissionArrowGoesWhereTheLevelHasNoMissions()
+        {
+            Level();
+            MissionArrow arrow = Make<MissionArrow>();
+            arrow.target = bus.transform;
+            EngineHost.RunFrames(2);
+            Assert.True(arrow == null);
+            AssertNoErrors();
+        }
+
+        [Fact]
         public void EndTrigerPassesTheLevelOnlyForThePlayer()
         {
             Level();

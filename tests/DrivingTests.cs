@@ -90,14 +90,25 @@ namespace Game.Tests
             RCCCarControllerV2 car = Make<RCCCarControllerV2>("Car");
             car.canControl = false;
             car.gameObject.AddComponent<VehicleController>();
-            RideTriger ride = Make<RideTriger>("Ride");
+            RideTriger ride = Make<BoxCollider>("Ride").gameObject.AddComponent<RideTriger>();
             ride.car = car.gameObject;
-            GoUpTriger goUp = Make<GoUpTriger>("GoUp");
+            GoUpTriger goUp = Make<BoxCollider>("GoUp").gameObject.AddComponent<GoUpTriger>();
             goUp.car = car.gameObject;
+            goUp.transform.position = new Vector3(0, 0, 3);
+            ride.GetComponent<BoxCollider>().isTrigger = goUp.GetComponent<BoxCollider>().isTrigger = true;
+            BoxCollider player = Make<BoxCollider>("Player");
+            player.size = new Vector3(1, 1, 4);
+            player.transform.position = new Vector3(0, 0, 50);
             RideListener listener = Make<RideListener>();
             NotificationCenter.DefaultCenter.AddObserver(listener, "RideCar");
             NotificationCenter.DefaultCenter.AddObserver(listener, "UnRideCar");
 
+            EngineHost.SetKey(KeyCode.V, true);
+            EngineHost.RunSeconds(1.1f);
+            Assert.Equal(0, listener.rides);
+            EngineHost.SetKey(KeyCode.V, false);
+            player.transform.position = new Vector3(0, 0, 1.5f);
+            EngineHost.RunFrames(1);
             EngineHost.SetKey(KeyCode.V, true);
             EngineHost.RunSeconds(0.9f);
             Assert.False(car.GetComponent<VehicleController>().isCanUse);

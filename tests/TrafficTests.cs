@@ -96,7 +96,7 @@ namespace Game.Tests
             barrier.size = new Vector3(2, 2, 96);
 
             RunSeconds(0.2f);
-            Assert.InRange(car.nowSpeed, 3.5f, 4.5f);
+            Assert.InRange(car.nowSpeed, 3.5f, 5.5f);
             RunSeconds(0.3f);
             Assert.Equal(0f, car.nowSpeed);
             Object.Destroy(barrier.gameObject);
@@ -219,6 +219,14 @@ namespace Game.Tests
             npc.transform.position = new Vector3(0, 0, 20);
             RunFrames(1);
             Assert.Empty(exit.occupyCars);
+
+            player.transform.position = new Vector3(0, 0, 20);
+            player.tag = "Player";
+            player.transform.eulerAngles = new Vector3(0, 180, 0);
+            RunFrames(1);
+            player.transform.position = Vector3.zero;
+            RunFrames(1);
+            Assert.True(Vector3.Angle(Vector3.back, exit.transform.forward) < 0.1f);
             AssertNoErrors();
         }
 

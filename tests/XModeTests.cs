@@ -232,6 +232,44 @@ namespace Game.Tests
             Assert.Equal(distances.OrderBy(d => d), distances);
             Assert.Equal(4, distances.Distinct().Count());
             Assert.DoesNotContain(0f, distances);
+
+            int[] rewards = null;
+            fs[4].GetRewardArray(ref rewards);
+            Assert.InRange(Assert.Single(rewards), 900, 1499);
+            fs[4].loader.Add(bodies[0]);
+            fs[4].GetRewardArray(ref rewards);
+            Assert.Equal(1500, rewards[1]);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void ALoneTrailerSkipsTheChoiceAndGivesTheUiAndMainCameraBack()
+        {
+            Scene();
+            fs[9].loader.RemoveRange(1, 3);
+            Couple(bodies[0]);
+            Assert.False(ui.changeTrailerPanel.activeSelf);
+            Assert.True(ui.hideUi.activeSelf && ui.navigation.activeSelf);
+            Assert.True(x.mainCamera.activeSelf && rule.canChange && bus.canControl);
+            Assert.False(fs[9].camera.activeSelf);
+            Assert.Same(bodies[0].targetPoint, x.targetFactoryPoint);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void RetiringTheLastTrailerBringsEveryUsedOneBackActive()
+        {
+            Scene();
+            FactoryPoint f = fs[9];
+            f.loader.Clear();
+            f.hasUseLoader.AddRange(bodies.Take(3));
+            foreach (BodyManager b in bodies.Take(3))
+                b.gameObject.SetActive(false);
+            f.chooseBody = bodies[3];
+            f.SetStart(true, true, true);
+            Assert.Equal(bodies, f.loader.OrderBy(b => Array.IndexOf(bodies, b)));
+            Assert.True(bodies.All(b => b.gameObject.activeSelf && b.trailer.gameObject.activeSelf));
+            Assert.Empty(f.hasUseLoader);
             AssertNoErrors();
         }
 
@@ -277,8 +315,13 @@ namespace Game.Tests
         {
             Scene();
             Couple(bodies[0]);
+            Vector3 cameraStart = fs[9].camera.transform.position;
+            fs[9].camera.transform.position += Vector3.up * 5;
+            fs[9].camera.transform.eulerAngles = new Vector3(30, 0, 0);
             SDKManager.TestRewardAdReady = true;
             ui.OnChangeTrailerClick();
+            Assert.Equal(cameraStart, fs[9].camera.transform.position);
+            Assert.Equal(Quaternion.identity, fs[9].camera.transform.rotation);
             Assert.Contains(bodies[0], fs[9].loader);
             Assert.Null(bodies[0].trailer.GetComponent<CharacterJoint>().connectedBody);
             Assert.Equal(CarState.NoLoader, x.carState);

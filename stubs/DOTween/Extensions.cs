@@ -1,5 +1,5 @@
 // Stand-in for DOTween's extension methods (DG.Tweening): the settings calls on tweens
-// (TweenSettingsExtensions) and the shortcut tweens on engine objects
+// (TweenSettingsExtensions), the control calls (TweenExtensions) and the shortcut tweens on engine objects
 // (ShortcutExtensions and the UI module).
 using System;
 using UnityEngine;
@@ -46,6 +46,14 @@ namespace DG.Tweening
         {
             t.onComplete = action;
             return t;
+        }
+    }
+
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false)
+        {
+            t.Kill(complete);
         }
     }
 
