@@ -32,19 +32,19 @@ public class GoUpTriger : MonoBehaviour
 
 	private void DoUnRide ()
 	{
-		Hashtable hashtable = new Hashtable ();
-		hashtable.Add ("RideCar", this);
+		Hashtable data = new Hashtable ();
+		data.Add ("RideCar", this);
 		// Driving is disabled before UnRideCar is posted, so listeners see the car already locked.
 		car.GetComponent<VehicleController> ().isCanUse = false;
-		NotificationCenter.DefaultCenter.PostNotification (this, "UnRideCar", hashtable);
+		NotificationCenter.DefaultCenter.PostNotification (this, "UnRideCar", data);
 	}
 
 	private void DoRide ()
 	{
 		car.GetComponent<VehicleController> ().isCanUse = true;
-		Hashtable hashtable = new Hashtable ();
-		hashtable.Add ("RideCar", this);
-		NotificationCenter.DefaultCenter.PostNotification (this, "RideCar", hashtable);
+		Hashtable data = new Hashtable ();
+		data.Add ("RideCar", this);
+		NotificationCenter.DefaultCenter.PostNotification (this, "RideCar", data);
 	}
 
 	private void OnTriggerEnter (Collider other)
