@@ -60,8 +60,7 @@ public class TextFaceCamera : MonoBehaviour
                 if (pointCamera.activeSelf && !onceUpdate)
                 {
                     Vector3 dir = pointCamera.transform.position - gameObject.transform.position;
-                    Vector3 dir2 = new Vector3(dir.x, dir.y * offsetY, dir.z).normalized * -1;
-                    gameObject.transform.forward = dir2;
+                    gameObject.transform.forward = new Vector3(dir.x, dir.y * offsetY, dir.z).normalized * -1;
                     onceUpdate = true;
                 }
             }
