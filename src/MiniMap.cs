@@ -417,7 +417,7 @@ public class MiniMap : MonoBehaviour, IPointerDownHandler
     /// </summary>
     string ZoomScalePrefsKey(bool bigMap)
     {
-        return ExtensityMethod.GetPath(transform, true) + (bigMap ? "-> Open Map Scle" : "-> Close Map Scale");
+        return transform.GetPath(true) + (bigMap ? "-> Open Map Scle" : "-> Close Map Scale");
     }
 
     public Vector3 WorldToMapPosition(Vector3 position)
