@@ -31,9 +31,9 @@ public class LevelCreator:MonoBehaviour
 		{
 			missionlist.RemoveAt(Random.Range(0,missionlist.Count));
 		}
-		int num = Random.Range(0,missionlist.Count);
-		startpoint.position = missionlist[num].transform.position;
-		startpoint.rotation = missionlist[num].transform.rotation;
+		int startIndex = Random.Range(0,missionlist.Count);
+		startpoint.position = missionlist[startIndex].transform.position;
+		startpoint.rotation = missionlist[startIndex].transform.rotation;
 		// Only the removed final object survives; all others left in the list are destroyed below.
 		finallist.RemoveAt(Random.Range(0,finallist.Count));
 		// Lifts the start point 2.5 units above the chosen spot.

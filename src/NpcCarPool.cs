@@ -28,10 +28,10 @@ public class NpcCarPool : MonoBehaviour
     {
         if (npcPool.ContainsKey(carid) && npcPool[carid].Count > 0)
         {
-            GameObject bbb = npcPool[carid][0];
-            npcPool[carid].Remove(bbb);
-            bbb.SetActive(true);
-            return (bbb);
+            GameObject npcCar = npcPool[carid][0];
+            npcPool[carid].Remove(npcCar);
+            npcCar.SetActive(true);
+            return npcCar;
         }
         return null;
     }
