@@ -50,7 +50,7 @@ public class ParkArea : MonoBehaviour
                 }
                 if (!bar)
                 {
-                    bar = ((GameObject)Instantiate(parkinfo)).GetComponent<ParkInfo>();
+                    bar = Instantiate(parkinfo).GetComponent<ParkInfo>();
                 }
 
                 time += Time.deltaTime;
