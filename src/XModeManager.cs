@@ -55,8 +55,7 @@ public class XModeManager : MonoBehaviour
     void Start()
     {
         // Factory index 9 is the starting load factory, so factoryList needs at least 10 entries.
-        int index = 9;
-        loadFactoryPoint = factoryList[index];
+        loadFactoryPoint = factoryList[9];
         loadFactoryPoint.gameObject.SetActive(true);
         enterPoint = loadFactoryPoint;
         // Removing it keeps it from being picked as a target. It stays reachable through
