@@ -142,25 +142,25 @@ public class Garage : SDKComponent
 		// nowCar.
 		List<string> keys = Main.Sington ().GetKeysBySchema ("Car");
 		garage = this;
-		for (int num = 0; num < keys.Count; num++) {
-			GDECarData gDECarData = null;
+		for (int i = 0; i < keys.Count; i++) {
+			GDECarData car = null;
 			// If the lookup fails a null entry is still added, so indices stay aligned with the
 			// keys but later field access on that car would throw.
-			DictionaryExtensions.TryGetCustom (GDEDataManager.DataDictionary, keys [num], out gDECarData);
-			cars.Add (gDECarData);
+			GDEDataManager.DataDictionary.TryGetCustom (keys [i], out car);
+			cars.Add (car);
 		}
-		for (int num2 = 0; num2 < cars.Count; num2++) {
+		for (int i = 0; i < cars.Count; i++) {
 			// Loads the prefab "ShowBus/" + toshow; a missing resource makes Instantiate fail and
 			// stops the loop.
-			GameObject gameObject = (GameObject)Object.Instantiate (Resources.Load ("ShowBus/" + cars [num2].toshow));
+			GameObject carShow = (GameObject)Object.Instantiate (Resources.Load ("ShowBus/" + cars [i].toshow));
 			// worldPositionStays false keeps the prefab's local layout under busSpace instead of
 			// keeping its world position.
-			gameObject.transform.SetParent (busSpace, false);
-			carShows.Add (gameObject);
+			carShow.transform.SetParent (busSpace, false);
+			carShows.Add (carShow);
 			// If no key matches the saved car, nowCar keeps its serialized value, which defaults
 			// to 0.
-			if (cars [num2].Key == Main.Sington ().GetUserData ().nowcar) {
-				nowCar = num2;
+			if (cars [i].Key == Main.Sington ().GetUserData ().nowcar) {
+				nowCar = i;
 				Debug.Log ("nowcar----->>>" + nowCar);
 			}
 		}
@@ -222,8 +222,8 @@ public class Garage : SDKComponent
 		// The tip appears only when no widget is open, so it never stacks over a panel.
 		if (WidgetManager.Instance.nowStackSize == 0) {
 			if (FirstPurchaseSingleton.instance.CheckButtonState ()) {
-				GameObject gameObject = (GameObject)Object.Instantiate (Resources.Load ("Garege_Tip1"));
-				gameObject.name = "first purchase guide";
+				GameObject tip = (GameObject)Object.Instantiate (Resources.Load ("Garege_Tip1"));
+				tip.name = "first purchase guide";
 				PlayerPrefs.SetInt ("ShowGarageTip1", PlayerPrefs.GetInt ("ShowGarageTip1", 0) + 1);
 			}
 		}
