@@ -250,14 +250,14 @@ public class Garage : SDKComponent
 		// Cells 3 and 2 of activeCellViews are checked because the snapped item is expected in one
 		// of those two slots. The item is applied only when its key matches, so a drag that lands
 		// elsewhere changes nothing before the refresh. This needs at least four active cells.
-		GDEItemData gDEItemData = cars [nowCar].paint_list [i];
+		GDEItemData item = cars [nowCar].paint_list [i];
 		CarItemsView carItemsView = paintScroller.activeCellViews [3] as CarItemsView;
-		if (carItemsView._data.Key == gDEItemData.Key) {
+		if (carItemsView._data.Key == item.Key) {
 			carItemsView.type = CarItemsView.ItemType.paint;
 			carItemsView.OnClick ();
 		} else {
 			CarItemsView carItemsView2 = paintScroller.activeCellViews [2] as CarItemsView;
-			if (carItemsView2._data.Key == gDEItemData.Key) {
+			if (carItemsView2._data.Key == item.Key) {
 				carItemsView2.type = CarItemsView.ItemType.paint;
 				carItemsView2.OnClick ();
 			}
@@ -267,14 +267,14 @@ public class Garage : SDKComponent
 
 	public void WheelDragEnd (int i)
 	{
-		GDEItemData gDEItemData = cars [nowCar].wheel_list [i];
+		GDEItemData item = cars [nowCar].wheel_list [i];
 		CarItemsView carItemsView = wheelScroller.activeCellViews [3] as CarItemsView;
-		if (carItemsView._data.Key == gDEItemData.Key) {
+		if (carItemsView._data.Key == item.Key) {
 			carItemsView.type = CarItemsView.ItemType.wheel;
 			carItemsView.OnClick ();
 		} else {
 			CarItemsView carItemsView2 = wheelScroller.activeCellViews [2] as CarItemsView;
-			if (carItemsView2._data.Key == gDEItemData.Key) {
+			if (carItemsView2._data.Key == item.Key) {
 				carItemsView2.type = CarItemsView.ItemType.wheel;
 				carItemsView2.OnClick ();
 			}
@@ -284,14 +284,14 @@ public class Garage : SDKComponent
 
 	public void ImageDragEnd (int i)
 	{
-		GDEItemData gDEItemData = cars [nowCar].image_list [i];
+		GDEItemData item = cars [nowCar].image_list [i];
 		CarItemsView carItemsView = imageScroller.activeCellViews [3] as CarItemsView;
-		if (carItemsView._data.Key == gDEItemData.Key) {
+		if (carItemsView._data.Key == item.Key) {
 			carItemsView.type = CarItemsView.ItemType.image;
 			carItemsView.OnClick ();
 		} else {
 			CarItemsView carItemsView2 = imageScroller.activeCellViews [2] as CarItemsView;
-			if (carItemsView2._data.Key == gDEItemData.Key) {
+			if (carItemsView2._data.Key == item.Key) {
 				carItemsView2.type = CarItemsView.ItemType.image;
 				carItemsView2.OnClick ();
 			}
