@@ -538,27 +538,25 @@ public class Garage : SDKComponent
 		}
 		// Stat = base + level × add, drawn against 70 for speed and 60 for handling. For example,
 		// speed 40 with speedAdd 4 at level 2 gives 48/70 ≈ 0.69, and the max is 60/70 ≈ 0.86.
-		float num = cars [nowCar].speed + (float)cars [nowCar].nowLevel * cars [nowCar].speedAdd;
-		float num2 = cars [nowCar].speed + 5f * cars [nowCar].speedAdd;
-		float num3 = cars [nowCar].handl + (float)cars [nowCar].nowLevel * cars [nowCar].handlAdd;
-		float num4 = cars [nowCar].handl + 5f * cars [nowCar].handlAdd;
-		speedLevel.value = num / 70f;
-		speedMaxLevel.value = num2 / 70f;
-		handlLevel.value = num3 / 60f;
-		handlMaxLevel.value = num4 / 60f;
+		float speed = cars [nowCar].speed + cars [nowCar].nowLevel * cars [nowCar].speedAdd;
+		float maxSpeed = cars [nowCar].speed + 5f * cars [nowCar].speedAdd;
+		float handling = cars [nowCar].handl + cars [nowCar].nowLevel * cars [nowCar].handlAdd;
+		float maxHandling = cars [nowCar].handl + 5f * cars [nowCar].handlAdd;
+		speedLevel.value = speed / 70f;
+		speedMaxLevel.value = maxSpeed / 70f;
+		handlLevel.value = handling / 60f;
+		handlMaxLevel.value = maxHandling / 60f;
 
-		speedLevel2.value = num / 70f;
-		speedMaxLevel2.value = num2 / 70f;
-		handlLevel2.value = num3 / 60f;
-		handlMaxLevel2.value = num4 / 60f;
+		speedLevel2.value = speed / 70f;
+		speedMaxLevel2.value = maxSpeed / 70f;
+		handlLevel2.value = handling / 60f;
+		handlMaxLevel2.value = maxHandling / 60f;
 		// The gold marker is placed at the slider's value fraction between the start and end
 		// positions. Slider clamping keeps it inside that span.
-		Vector3 b = Vector3.Lerp (speed_startPosition2, speed_endPosition2, speedLevel2.value);
-		speed_goldline2.anchoredPosition = b;
-		Vector3 b2 = Vector3.Lerp (handl_startPosition2, handl_endPosition2, handlLevel2.value);
-		handl_goldline2.anchoredPosition = b2;
+		speed_goldline2.anchoredPosition = Vector3.Lerp (speed_startPosition2, speed_endPosition2, speedLevel2.value);
+		handl_goldline2.anchoredPosition = Vector3.Lerp (handl_startPosition2, handl_endPosition2, handlLevel2.value);
 
-		m_level.fillAmount = (float)cars [nowCar].nowLevel / 5f;
+		m_level.fillAmount = cars [nowCar].nowLevel / 5f;
 		carNeedMoney.text = string.Empty + cars [nowCar].unLockItem.coin;
 		// The gold label uses the same coin field as cash, since one price serves whichever
 		// currency unlockType selects.
