@@ -81,15 +81,15 @@ public class LevelIcon : MonoBehaviour
     /// </summary>
     void SetLevelText()
     {
-        int num = level / 10;
-        if (num == 0)
+        int tens = level / 10;
+        if (tens == 0)
         {
             // The tens digit is hidden for levels 1 to 9.
             levelText1.gameObject.SetActive(false);
         }
         else
         {
-            levelText1.sprite = levelIcon[num];
+            levelText1.sprite = levelIcon[tens];
         }
         levelText2.sprite = levelIcon[level % 10];
     }
