@@ -18,7 +18,7 @@ public class FirstPurchaseSingleton
             if (!string.IsNullOrEmpty(items[i].firstPurchaseUnlock))
             {
                 GDEUnLockItemData firstItem;
-                DictionaryExtensions.TryGetCustom(GDEDataManager.DataDictionary, items[i].firstPurchaseUnlock, out firstItem);
+                GDEDataManager.DataDictionary.TryGetCustom(items[i].firstPurchaseUnlock, out firstItem);
                 if (Main.CheckUnlockItemsAvailable(firstItem))
                 {
                     return true;
