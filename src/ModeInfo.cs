@@ -33,10 +33,10 @@ public class ModeInfo : MonoBehaviour
     {
         if (sington == null)
         {
-            GameObject soundController = new GameObject();
-            soundController.name = "ModeInfoSington";
-            DontDestroyOnLoad(soundController);
-            sington = soundController.AddComponent<ModeInfo>();
+            GameObject modeInfo = new GameObject();
+            modeInfo.name = "ModeInfoSington";
+            DontDestroyOnLoad(modeInfo);
+            sington = modeInfo.AddComponent<ModeInfo>();
         }
         return sington;
     }
@@ -66,8 +66,7 @@ public class ModeInfo : MonoBehaviour
     public Vector3 oldCarPosition()
     {
         // Missing keys read as 0, so this gives the origin if nothing was stored.
-        Vector3 position = new Vector3(PlayerPrefs.GetFloat(carPosition_X), PlayerPrefs.GetFloat(carPosition_Y), PlayerPrefs.GetFloat(carPosition_Z));
-        return position;
+        return new Vector3(PlayerPrefs.GetFloat(carPosition_X), PlayerPrefs.GetFloat(carPosition_Y), PlayerPrefs.GetFloat(carPosition_Z));
     }
 
     /// <summary>
@@ -76,8 +75,7 @@ public class ModeInfo : MonoBehaviour
     /// <returns></returns>
     public Vector3 oldCarAngle()
     {
-        Vector3 angle = new Vector3(PlayerPrefs.GetFloat(carAngle_X), PlayerPrefs.GetFloat(carAngle_Y), PlayerPrefs.GetFloat(carAngle_Z));
-        return angle;
+        return new Vector3(PlayerPrefs.GetFloat(carAngle_X), PlayerPrefs.GetFloat(carAngle_Y), PlayerPrefs.GetFloat(carAngle_Z));
     }
 
     private void Awake()
