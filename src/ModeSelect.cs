@@ -139,7 +139,7 @@ public class ModeSelect : SDKComponent
     public void MissionSelected()
     {
         selectedType = ModeType.XMode;
-        PlayerPrefs.SetInt(lastChooseModeTye, 0);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.XMode);
         FreshModeButtonState(missionButton);
         AnalyticsEvent.LogItemClickEvent("Mission mode button");
     }
@@ -148,7 +148,7 @@ public class ModeSelect : SDKComponent
     {
       
         selectedType = ModeType.FreeRun;
-        PlayerPrefs.SetInt(lastChooseModeTye, 1);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.FreeRun);
         FreshModeButtonState(freeRunButton);
         AnalyticsEvent.LogItemClickEvent("FreeRun mode button");
     }
@@ -156,7 +156,7 @@ public class ModeSelect : SDKComponent
     public void CareerSelected()
     {
         selectedType = ModeType.Career;
-        PlayerPrefs.SetInt(lastChooseModeTye, 2);
+        PlayerPrefs.SetInt(lastChooseModeTye, (int)ModeType.Career);
         FreshModeButtonState(careerButton);
         AnalyticsEvent.LogItemClickEvent("Career mode button");
     }
