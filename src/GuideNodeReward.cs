@@ -21,7 +21,7 @@ public class GuideNodeReward : MonoBehaviour
 		{
 			if (miniPoint == null)
 			{
-				miniPoint = base.gameObject.transform.GetComponentInChildren<MiniMapPoint>();
+				miniPoint = gameObject.transform.GetComponentInChildren<MiniMapPoint>();
 			}
 			return miniPoint;
 		}
@@ -46,17 +46,17 @@ public class GuideNodeReward : MonoBehaviour
 		// Only the car's ParkCube collider counts, not any other collider under the player root.
 		if (other.transform.root.gameObject.tag == "Player" && other.gameObject.name == "ParkCube")
 		{
-			Object.Instantiate(eatEffect, base.transform.position, base.transform.rotation);
+			Object.Instantiate(eatEffect, transform.position, transform.rotation);
 			MasterAudio.PlaySound(eatSound);
 			if (ModeInfo.GetSington().IsInXMode())
 			{
 				// Requires the parent to carry FreeModeRandomPoint.
-				base.transform.parent.GetComponent<FreeModeRandomPoint>().removePoint(base.gameObject);
+				transform.parent.GetComponent<FreeModeRandomPoint>().removePoint(gameObject);
 				CarParkGameRule.single.FreeModeGetRewardNode();
 			}
 			else if (ModeInfo.GetSington().IsInFreeMode())
 			{
-				base.transform.parent.GetComponent<FreeModeRandomPoint>().removePoint(base.gameObject);
+				transform.parent.GetComponent<FreeModeRandomPoint>().removePoint(gameObject);
 				CarParkGameRule.single.FreeModeGetRewardNode();
 			}
 			else
