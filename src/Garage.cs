@@ -797,6 +797,4 @@ public class Garage : SDKComponent
 		}
 		return result;
 	}
-
-	private static TweenCallback fw;
 }
